@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace SolvoTix
+{
+	/// <summary>
+	/// Rozsahla trida pro uveznuti s chybou a zjednoduseni debugovani
+	/// </summary>
+	public class CAssert
+	{
+		#region Methods
+
+		/// <summary>
+		/// Metoda pro kontrolu spravneho nastaveni Unity inspectoru (public parametre)
+		/// </summary>
+		public static void IsAssigned (Object _obj)
+		{
+			IsAssigned (_obj, null);
+		}
+		public static void IsAssigned (Object _obj, Transform _transform)
+		{
+			// Logs the stack trace with the transform as context so the editor can highlight the
+			// object that holds the empty field.
+			if (_obj == null) {
+				var stackTrace = StackTrace ();
+				Debug.LogError (stackTrace, _transform);
+			}
+		}
+
+		public static void IsAssigned (Object[] _obj)
+		{
+			// Only a null array is reported; null elements inside it are not checked.
+			if (_obj == null) {
+				var stackTrace = StackTrace ();
+				Debug.LogError (stackTrace);
+			}
+		}
+
+		public static void AutoCheck<T> (T pClass, EObjectsToCheck pControlSettings = EObjectsToCheck.All, EPublicFieldsSettings pPublicFieldsSettings = EPublicFieldsSettings.All) where T : Component
+		{
+		}
+
+		private static bool IsObjectNull (object _obj)
+		{
+			if (_obj == null)
+				return true;
+			// The cast to UnityEngine.Object makes destroyed Unity objects compare equal to null
+			// as well.
+			if (_obj is Object && _obj as Object == null)
+				return true;
+			return false;
+		}
+
+		private static string StackTrace ()
+		{
+			var stackTrace = "Null reference in " + StackTraceUtility.ExtractStackTrace ();
+			return stackTrace;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SolvoTix {
+	/// <summary>
+	/// This class has no members.
+	/// </summary>
+	public class CCameraFps : MonoBehaviour {
+	}
+}
