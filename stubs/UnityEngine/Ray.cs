@@ -1,0 +1,12 @@
+// Stand-in for the engine's UnityEngine.Ray.
+namespace UnityEngine {
+	public struct Ray {
+		public Vector3 origin { get; set; }
+		public Vector3 direction { get; set; }
+
+		public Ray(Vector3 origin, Vector3 direction) {
+			this.origin = origin;
+			this.direction = direction.normalized;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+// Stand-in for the engine's SystemLanguage (the members the project names, and the fallback).
+namespace UnityEngine {
+	public enum SystemLanguage {
+		Chinese = 6,
+		Czech = 7,
+		English = 10,
+		French = 14,
+		German = 15,
+		Italian = 21,
+		Japanese = 22,
+		Portuguese = 28,
+		Russian = 30,
+		Slovak = 32,
+		Spanish = 34,
+		Vietnamese = 39,
+		Unknown = 43
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the engine's Texture.
+namespace UnityEngine {
+	public class Texture : Object {
+		public virtual int width { get; protected set; }
+		public virtual int height { get; protected set; }
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the engine's WaitForSeconds (scaled time).
+namespace UnityEngine {
+	public sealed class WaitForSeconds {
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+}
