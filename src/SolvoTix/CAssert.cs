@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -37,8 +38,29 @@ namespace SolvoTix
 			}
 		}
 
+		/// <summary>
+		/// Logs every empty inspector reference of the component: its public and [SerializeField]
+		/// fields of Unity object types (with Mandatory, only those whose tooltip says "Povinne").
+		/// </summary>
 		public static void AutoCheck<T> (T pClass, EObjectsToCheck pControlSettings = EObjectsToCheck.All, EPublicFieldsSettings pPublicFieldsSettings = EPublicFieldsSettings.All) where T : Component
 		{
+			for (Type type = pClass.GetType (); type != null && type != typeof (MonoBehaviour); type = type.BaseType) {
+				foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					bool serialized = field.IsDefined (typeof (SerializeField), false);
+					if (!(field.IsPublic && (pControlSettings & EObjectsToCheck.PublicFields) != 0) && !(serialized && (pControlSettings & EObjectsToCheck.SerializedFields) != 0))
+						continue;
+					if (!typeof (Object).IsAssignableFrom (field.FieldType) && !typeof (Object[]).IsAssignableFrom (field.FieldType))
+						continue;
+					var tooltip = (TooltipAttribute) Attribute.GetCustomAttribute (field, typeof (TooltipAttribute));
+					if (pPublicFieldsSettings == EPublicFieldsSettings.Mandatory && (tooltip == null || !tooltip.tooltip.StartsWith ("Povinne")))
+						continue;
+					object value = field.GetValue (pClass);
+					if (value is Object[])
+						IsAssigned ((Object[]) value);
+					else if (IsObjectNull (value))
+						IsAssigned (null, pClass.transform);
+				}
+			}
 		}
 
 		private static bool IsObjectNull (object _obj)

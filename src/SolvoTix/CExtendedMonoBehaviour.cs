@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SolvoTix {
+	public class CExtendedMonoBehaviour : MonoBehaviour {
+	}
+}
