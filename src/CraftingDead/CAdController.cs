@@ -49,6 +49,7 @@ namespace CraftingDead
 
             adColony = new AdColonyAds();
             adMob = new AdMob();
+            adMob.onAdOpened += OnAdShown;
 
             adMobBannerSize = CalculateAdSize();
 

@@ -1,0 +1,8 @@
+namespace CraftingDead
+{
+    using UnityEngine;
+
+    public class CMonoBehaviour : MonoBehaviour
+    {
+    }
+}

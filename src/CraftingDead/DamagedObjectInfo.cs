@@ -1,0 +1,7 @@
+namespace CraftingDead
+{
+    public struct DamagedObjectInfo
+    {
+        public IDamageable damageable;
+    }
+}

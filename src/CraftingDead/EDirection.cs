@@ -1,0 +1,10 @@
+namespace CraftingDead
+{
+    public enum EDirection
+    {
+        Front,
+        Right,
+        Back,
+        Left,
+    }
+}

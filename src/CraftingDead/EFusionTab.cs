@@ -1,0 +1,8 @@
+namespace CraftingDead
+{
+    public enum EFusionTab
+    {
+        Resource,
+        Energy,
+    }
+}

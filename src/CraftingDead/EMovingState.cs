@@ -1,0 +1,14 @@
+namespace CraftingDead
+{
+    public enum EMovingState
+    {
+        None,
+        Standing,
+        Walking,
+        Running,
+        Eating,
+        Following,
+        Attacking,
+        Dead,
+    }
+}

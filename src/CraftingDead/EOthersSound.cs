@@ -1,0 +1,7 @@
+namespace CraftingDead
+{
+    public enum EOthersSound
+    {
+        Doors,
+    }
+}

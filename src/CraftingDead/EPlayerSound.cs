@@ -1,0 +1,10 @@
+namespace CraftingDead
+{
+    public enum EPlayerSound
+    {
+        BuildBlock,
+        DestroyBlock,
+        EatFood,
+        NpcKilled,
+    }
+}

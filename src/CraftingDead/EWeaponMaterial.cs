@@ -1,0 +1,12 @@
+namespace CraftingDead
+{
+    public enum EWeaponMaterial
+    {
+        None,
+        Wood,
+        Stone,
+        Iron,
+        Gold,
+        Diamond,
+    }
+}

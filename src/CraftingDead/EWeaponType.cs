@@ -1,0 +1,15 @@
+namespace CraftingDead
+{
+    public enum EWeaponType
+    {
+        Hand,
+        Hammer,
+        Pickaxe,
+        Shovel,
+        Axe,
+        Bow,
+        Knife,
+        Spear,
+        Arrow,
+    }
+}

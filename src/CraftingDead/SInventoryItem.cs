@@ -1,0 +1,12 @@
+namespace CraftingDead
+{
+    public struct SInventoryItem
+    {
+        public int count;
+
+        public SInventoryItem(int pCount)
+        {
+            count = pCount;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace CraftingDead
+{
+    public struct SResource
+    {
+        public EBlockType type;
+
+        public SResource(EBlockType pType)
+        {
+            type = pType;
+        }
+    }
+}
