@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using CraftingDead;
+using Host;
+using SolvoTix;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests {
+	/// <summary>
+	/// A fresh engine for each test: nothing alive, new persistent data, default debug switches,
+	/// a fixed random seed; scenes are built by the host's builder.
+	/// </summary>
+	public abstract class CTestScene : IDisposable {
+		protected readonly string dataPath;
+
+		protected CTestScene() {
+			Engine.Reset();
+			dataPath = Path.Combine(Path.GetTempPath(), "cd-tests-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+			CScriptableSingleton<CConfigDebug>.Instance.ResetDefaults();
+			UnityEngine.Random.InitState(7);
+		}
+
+		public void Dispose() {
+			Engine.Reset();
+			Input.SetPointer(false, Vector2.zero);
+			if (Directory.Exists(dataPath))
+				Directory.Delete(dataPath, true);
+		}
+
+		protected static void Wait(float pSeconds) {
+			for (int frames = Mathf.RoundToInt(pSeconds / CSceneBuilder.FRAME); frames > 0; frames--)
+				Engine.RunFrame(CSceneBuilder.FRAME);
+		}
+
+		protected static T Find<T>(string pObject) where T : Component {
+			return Engine.FindObject(pObject).GetComponent<T>();
+		}
+	}
+}
