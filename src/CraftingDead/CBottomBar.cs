@@ -1,16 +1,31 @@
 namespace CraftingDead
 {
     using SolvoTix;
+    using UnityEngine;
 
     /// <summary>
-    /// The bottom bar: the item slots, then the sixth slot that opens the crafting page.
+    /// The bottom bar: picks what the hand holds, and its sixth slot opens the crafting page.
     /// </summary>
     public class CBottomBar : CMonoBehaviour
     {
+        [Tooltip("Povinne. Ruka, ktera drzi vybranou vec")]
+        [SerializeField]
+        private CHandPicker handPicker;
+
         /// <summary>
         /// Index of the selected slot, from 0.
         /// </summary>
         public int selectedSlot { get; private set; }
+
+        /// <summary>
+        /// Puts an item of the player's inventory into the hand; None, or an item the player does
+        /// not have, empties the hand.
+        /// </summary>
+        public void SelectItem(EBlockType pType)
+        {
+            bool owned = CSingleton<CInGameController>.Instance.playerManager.GetAmountItem(pType) > 0;
+            handPicker.SetHand(owned ? CConfigBlocks.GetBlockData(pType) : null);
+        }
 
         public void Item6Click()
         {

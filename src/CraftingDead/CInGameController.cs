@@ -82,9 +82,7 @@ namespace CraftingDead
 
         protected override void Init()
         {
-            var worldRoot = new GameObject("World");
-            worldRoot.transform.SetParent(transform, false);
-            world = new CWorld(worldRoot.transform);
+            world = new CWorld();
             npcManager = new CNpcManager(this, transform);
             dayController = new CDayController(this);
             chunkRecycler = new CChunkRecycler();
@@ -103,6 +101,37 @@ namespace CraftingDead
         {
             adController.StartDisplayingAds();
             CMainGameController.StartRateTimer(rateController);
+        }
+
+        /// <summary>
+        /// The debug spawn: an NPC of the type at the position, put into CConfigDebug.npcState
+        /// when one is set there.
+        /// </summary>
+        public CNpcBase SpawnNpc(ENpcType pType, Vector3 pPosition)
+        {
+            CNpcBase npc = npcManager.CreateNPC(pType, pPosition);
+            EMovingState state = CScriptableSingleton<CConfigDebug>.Instance.npcState;
+            if (npc != null && state != EMovingState.None)
+            {
+                npc.SetMovingState(state);
+            }
+            return npc;
+        }
+
+        /// <summary>
+        /// The debug spawn of CConfigDebug.npcType at the position.
+        /// </summary>
+        public CNpcBase SpawnDebugNpc(Vector3 pPosition)
+        {
+            return SpawnNpc(CScriptableSingleton<CConfigDebug>.Instance.npcType, pPosition);
+        }
+
+        /// <summary>
+        /// The debug tree: a random tree whose trunk starts at the cell.
+        /// </summary>
+        public void GenerateTree(int pX, int pY, int pZ)
+        {
+            new CTreeGenerator(world).GenerateRandomTree(pX, pY, pZ);
         }
 
         private void SetPaused(bool pPaused)

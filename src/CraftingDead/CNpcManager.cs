@@ -12,6 +12,7 @@ namespace CraftingDead
         private readonly List<CNpcBase> npcs = new List<CNpcBase>();
         private readonly Transform root;
         private readonly CInGameController gameController;
+        private int created;
 
         public CNpcManager(CInGameController pGameController, Transform pRoot)
         {
@@ -32,7 +33,7 @@ namespace CraftingDead
                 return null;
             }
             CNpcBase npc = Object.Instantiate(prefab);
-            npc.name = pType + " " + (npcs.Count + 1);
+            npc.name = pType + "_" + ++created;
             npc.transform.SetParent(root, false);
             npc.transform.position = pPosition;
             npcs.Add(npc);

@@ -51,7 +51,7 @@ namespace CraftingDead
 
         public override string ToString()
         {
-            return "[" + x + ", " + y + ", " + z + "]";
+            return "[" + x + "," + y + "," + z + "]";
         }
     }
 }

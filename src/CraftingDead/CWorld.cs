@@ -10,14 +10,12 @@ namespace CraftingDead
     public class CWorld
     {
         private readonly Dictionary<CPosition3, CChunk> chunks = new Dictionary<CPosition3, CChunk>();
-        private readonly Transform root;
 
         public CObjectChest currentChest { get; set; }
         public Dictionary<CPosition3, CObjectChest> chestMap { get; private set; }
 
-        public CWorld(Transform pRoot)
+        public CWorld()
         {
-            root = pRoot;
             chestMap = new Dictionary<CPosition3, CObjectChest>();
         }
 
@@ -46,8 +44,8 @@ namespace CraftingDead
             if (chunk == null)
             {
                 CPosition3 key = ChunkKey(pPosition);
-                var go = new GameObject("Chunk " + key);
-                go.transform.SetParent(root, false);
+                // Chunks are root objects, so their colliders' world boxes are quick to compute.
+                var go = new GameObject("Chunk" + key);
                 chunk = go.AddComponent<CChunk>();
                 chunk.world = this;
                 chunks[key] = chunk;

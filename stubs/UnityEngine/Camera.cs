@@ -3,13 +3,12 @@ namespace UnityEngine {
 	public sealed class Camera : Behaviour {
 		public float fieldOfView { get; set; } = 60f;
 
+		internal static readonly System.Collections.Generic.List<Camera> all = new System.Collections.Generic.List<Camera>();
+
 		public static Camera main {
 			get {
-				foreach (GameObject go in Engine.Objects())
-					if (go.activeInHierarchy && go.tag == "MainCamera") {
-						Camera c = go.GetComponent<Camera>();
-						if (c != null && c.enabled) return c;
-					}
+				foreach (Camera c in all)
+					if (!c.destroyed && c.enabled && c.gameObject.activeInHierarchy && c.gameObject.tag == "MainCamera") return c;
 				return null;
 			}
 		}

@@ -17,38 +17,39 @@ namespace UnityEngine {
 		/// <summary>Slab test; a ray that starts inside the box does not hit it, as in Unity.</summary>
 		internal bool Raycast(Vector3 pOrigin, Vector3 pDir, float pMax, out RaycastHit pHit) {
 			pHit = new RaycastHit();
-			Vector3 min = worldCenter - halfSize, max = worldCenter + halfSize;
-			if (pOrigin.x > min.x && pOrigin.x < max.x && pOrigin.y > min.y && pOrigin.y < max.y && pOrigin.z > min.z && pOrigin.z < max.z)
-				return false;
+			Vector3 c = worldCenter, h = halfSize;
 			float tMin = 0f, tMax = pMax;
 			int axis = -1;
-			float[] o = { pOrigin.x, pOrigin.y, pOrigin.z }, d = { pDir.x, pDir.y, pDir.z }, lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
-			for (int i = 0; i < 3; i++) {
-				if (Mathf.Abs(d[i]) < 1e-8f) {
-					if (o[i] < lo[i] || o[i] > hi[i]) return false;
-					continue;
-				}
-				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
-				if (t1 > t2) {
-					float t = t1;
-					t1 = t2;
-					t2 = t;
-				}
-				if (t1 > tMin) {
-					tMin = t1;
-					axis = i;
-				}
-				if (t2 < tMax) tMax = t2;
-				if (tMin > tMax) return false;
-			}
-			if (axis < 0) return false;
-			var normal = new float[3];
-			normal[axis] = d[axis] > 0 ? -1 : 1;
+			if (!Slab(pOrigin.x, pDir.x, c.x - h.x, c.x + h.x, 0, ref tMin, ref tMax, ref axis)
+				|| !Slab(pOrigin.y, pDir.y, c.y - h.y, c.y + h.y, 1, ref tMin, ref tMax, ref axis)
+				|| !Slab(pOrigin.z, pDir.z, c.z - h.z, c.z + h.z, 2, ref tMin, ref tMax, ref axis)
+				|| axis < 0)
+				return false;
+			float sign = axis == 0 ? pDir.x : axis == 1 ? pDir.y : pDir.z;
+			float n = sign > 0 ? -1f : 1f;
 			pHit.distance = tMin;
 			pHit.point = pOrigin + pDir * tMin;
-			pHit.normal = new Vector3(normal[0], normal[1], normal[2]);
+			pHit.normal = new Vector3(axis == 0 ? n : 0f, axis == 1 ? n : 0f, axis == 2 ? n : 0f);
 			pHit.collider = this;
 			return true;
+		}
+
+		private static bool Slab(float pOrigin, float pDir, float pLow, float pHigh, int pAxis, ref float pMin, ref float pMax, ref int pEntry) {
+			if (pDir > -1e-8f && pDir < 1e-8f)
+				return pOrigin >= pLow && pOrigin <= pHigh;
+			float t1 = (pLow - pOrigin) / pDir, t2 = (pHigh - pOrigin) / pDir;
+			if (t1 > t2) {
+				float t = t1;
+				t1 = t2;
+				t2 = t;
+			}
+			// Entering at a positive distance on this axis; an origin inside the box never enters.
+			if (t1 > pMin) {
+				pMin = t1;
+				pEntry = pAxis;
+			}
+			if (t2 < pMax) pMax = t2;
+			return pMin <= pMax;
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace UnityEngine {
 	public static class Engine {
 		private static readonly List<GameObject> objects = new List<GameObject>();
 		private static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static readonly List<Collider> colliders = new List<Collider>();
 		internal static readonly List<Animator> animators = new List<Animator>();
 		private static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -27,11 +27,13 @@ namespace UnityEngine {
 		internal static void OnComponentAdded(Component pComponent) {
 			if (pComponent is Collider) colliders.Add((Collider) pComponent);
 			if (pComponent is Animator) animators.Add((Animator) pComponent);
+			if (pComponent is Camera) Camera.all.Add((Camera) pComponent);
 		}
 
 		internal static void OnComponentRemoved(Component pComponent) {
 			if (pComponent is Collider) colliders.Remove((Collider) pComponent);
 			if (pComponent is Animator) animators.Remove((Animator) pComponent);
+			if (pComponent is Camera) Camera.all.Remove((Camera) pComponent);
 		}
 
 		/// <summary>The live object with the name, an active one before an inactive one.</summary>
@@ -63,7 +65,7 @@ namespace UnityEngine {
 
 		/// <summary>Finds the method as Unity does: on the most derived type that declares it, private ones included.</summary>
 		internal static MethodInfo FindMethod(Type pType, string pName, int pArgs) {
-			string key = pType.FullName + "." + pName + "/" + pArgs;
+			var key = (pType, pName, pArgs);
 			MethodInfo method;
 			if (methods.TryGetValue(key, out method)) return method;
 			for (Type t = pType; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
