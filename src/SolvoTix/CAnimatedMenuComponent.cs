@@ -121,6 +121,9 @@ namespace SolvoTix {
 		/// destroyed.
 		/// </summary>
 		private void RemoveSubCanvas(){
+			if(isInited == false)
+				InitDefaultVariables();
+
 			GameObject currentCanvasGameObject = canvasGameObject;
 			canvasGameObject = customCanvasGameObject != null ? customCanvasGameObject : this.gameObject;
 		

@@ -70,8 +70,8 @@ namespace SolvoTix {
 			canSwitchMenu = false;
 			CMenuBase actualMenu = menuDictionary[pNameMenu];
 			CMenuBase parentMenu = pHideParentMenu?actualMenu.parentMenu:null;
-			// Menus without an animated component are not counted, as they call
-			// OnMenuActionFinished directly and the counter is clamped at 0.
+			// Every shown or hidden menu reports once through OnMenuActionFinished, at once when it
+			// has no animated component, so each one is counted.
 			CountActiveAnimations(parentMenu, actualMenu, false);
 			HideMenu(parentMenu);
 			// Hide runs first because it clears actualShowingMenu, which ShowMenu then sets to the
@@ -143,7 +143,6 @@ namespace SolvoTix {
 
 		public void OnMenuActionFinished(){
 			activeAnimations--;
-			// Clamped because non-animated menus also call this without having been counted.
 			if(activeAnimations<0) activeAnimations=0;
 			if(activeAnimations == 0) 
 				canSwitchMenu = true;
@@ -224,9 +223,9 @@ namespace SolvoTix {
 		private void CountActiveAnimations(CMenuBase pMenuBase1, CMenuBase pMenuBase2, bool pAdditive = false){
 			if(pAdditive == false)
 				activeAnimations = 0;
-			if(pMenuBase1 != null && pMenuBase1.animatedMenuComponent != null)
+			if(pMenuBase1 != null)
 				activeAnimations++;
-			if(pMenuBase2 != null && pMenuBase2.animatedMenuComponent != null)
+			if(pMenuBase2 != null)
 				activeAnimations++;
 		}
 
