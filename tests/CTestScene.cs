@@ -24,7 +24,7 @@ namespace Tests {
 			UnityEngine.Random.InitState(7);
 		}
 
-		public void Dispose() {
+		public virtual void Dispose() {
 			Engine.Reset();
 			Input.SetPointer(false, Vector2.zero);
 			if (Directory.Exists(dataPath))

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using SolvoTix;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests {
+	/// <summary>
+	/// Jobs 10-12: worker thread and main-thread queue, inspector checks, the FPS counter.
+	/// </summary>
+	public class FrameworkToolTests : CTestScene {
+		private readonly List<string> errors = new List<string>();
+
+		public FrameworkToolTests() {
+			Application.logMessageReceived += OnLog;
+		}
+
+		public override void Dispose() {
+			Application.logMessageReceived -= OnLog;
+			base.Dispose();
+		}
+
+		private void OnLog(string pText, string pTrace, LogType pType) {
+			if (pType == LogType.Error)
+				errors.Add(pText);
+		}
+
+		[Fact]
+		public void WorkerRunsInOrderAndHandsBackToTheMainThread() {
+			CThreadController threads = new GameObject("Threads").AddComponent<CThreadController>().StartAsyncThread();
+			var order = new List<string>();
+			int mainThread = Thread.CurrentThread.ManagedThreadId;
+			bool backOnMain = false;
+			threads.InvokeAsync(() => order.Add("first"));
+			threads.InvokeAsync(() => { throw new InvalidOperationException("task failed"); });
+			threads.InvokeAsync(pArgs => order.Add((string) pArgs), "second");
+			threads.InvokeAsync(() => threads.InvokeMain(() => backOnMain = Thread.CurrentThread.ManagedThreadId == mainThread));
+			for (int i = 0; i < 200 && !backOnMain; i++) {
+				Thread.Sleep(5);
+				Engine.RunFrame(1f / 30f);
+			}
+			threads.StopAsyncThread();
+			Assert.True(backOnMain);
+			Assert.Equal(new[] { "first", "second" }, order);
+			Assert.Contains("task failed", errors);
+		}
+
+		private class CInspected : MonoBehaviour {
+			[Tooltip("Povinne. A mandatory reference")]
+			[SerializeField]
+			private Text mandatory;
+
+			[Tooltip("An optional reference")]
+			public Image optional;
+
+			public GameObject[] list;
+
+			public void Fill() { mandatory = gameObject.AddComponent<Text>(); }
+		}
+
+		[Fact]
+		public void AutoCheckReportsEmptyInspectorReferences() {
+			CInspected inspected = new GameObject("Inspected").AddComponent<CInspected>();
+			CAssert.AutoCheck(inspected, EObjectsToCheck.All, EPublicFieldsSettings.Mandatory);
+			Assert.Single(errors);
+			CAssert.AutoCheck(inspected);
+			Assert.Equal(4, errors.Count);
+			inspected.Fill();
+			inspected.optional = inspected.gameObject.AddComponent<Image>();
+			inspected.list = new GameObject[0];
+			CAssert.AutoCheck(inspected);
+			Assert.False(inspected.IsAssigned(null));
+			Assert.True(inspected.IsAssigned(inspected.optional));
+			Assert.Equal(5, errors.Count);
+		}
+
+		[Fact]
+		public void FpsCounterShowsTheFrameRate() {
+			var counter = new GameObject("Fps");
+			counter.SetActive(false);
+			counter.AddComponent<CDisplayFps>();
+			counter.SetActive(true);
+			Wait(1f);
+			Assert.Equal("30 FPS", counter.GetComponent<Text>().text);
+			counter.GetComponent<CDisplayFps>().DisableCounter();
+			for (int i = 0; i < 20; i++)
+				Engine.RunFrame(0.1f);
+			Assert.Equal("30 FPS", counter.GetComponent<Text>().text);
+		}
+	}
+}
