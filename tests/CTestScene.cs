@@ -11,7 +11,8 @@ using Xunit;
 namespace Tests {
 	/// <summary>
 	/// A fresh engine for each test: nothing alive, new persistent data, default debug switches,
-	/// a fixed random seed; scenes are built by the host's builder.
+	/// a fixed random seed, and web requests sent to a closed loopback port; scenes are built by
+	/// the host's builder.
 	/// </summary>
 	public abstract class CTestScene : IDisposable {
 		protected readonly string dataPath;
@@ -20,6 +21,7 @@ namespace Tests {
 			Engine.Reset();
 			dataPath = Path.Combine(Path.GetTempPath(), "cd-tests-" + Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+			Environment.SetEnvironmentVariable("UNITY_URL_MAP", "https://*/=http://127.0.0.1:9/");
 			CScriptableSingleton<CConfigDebug>.Instance.ResetDefaults();
 			UnityEngine.Random.InitState(7);
 		}
@@ -34,6 +36,21 @@ namespace Tests {
 		protected static void Wait(float pSeconds) {
 			for (int frames = Mathf.RoundToInt(pSeconds / CSceneBuilder.FRAME); frames > 0; frames--)
 				Engine.RunFrame(CSceneBuilder.FRAME);
+		}
+
+		/// <summary>
+		/// What the action prints.
+		/// </summary>
+		protected static string Output(Action pAction) {
+			TextWriter console = Console.Out;
+			var output = new StringWriter();
+			Console.SetOut(output);
+			try {
+				pAction();
+			} finally {
+				Console.SetOut(console);
+			}
+			return output.ToString();
 		}
 
 		protected static T Find<T>(string pObject) where T : Component {

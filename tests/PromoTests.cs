@@ -34,7 +34,6 @@ namespace Tests {
 
 		public override void Dispose() {
 			server.Kill();
-			Environment.SetEnvironmentVariable("UNITY_URL_MAP", null);
 			base.Dispose();
 		}
 

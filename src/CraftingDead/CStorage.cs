@@ -24,7 +24,8 @@ namespace CraftingDead
         }
 
         /// <summary>
-        /// The saves and the maps, each with the time its newest file was written.
+        /// The saves and the maps, each with the time its newest file was written (an empty
+        /// folder's own time).
         /// </summary>
         public List<SFileInfo> GetSavedWorlds()
         {
@@ -38,8 +39,9 @@ namespace CraftingDead
                 }
                 foreach (string folder in Directory.GetDirectories(path))
                 {
-                    DateTime newest = Directory.GetLastWriteTimeUtc(folder);
-                    foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+                    string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+                    DateTime newest = files.Length == 0 ? Directory.GetLastWriteTimeUtc(folder) : DateTime.MinValue;
+                    foreach (string file in files)
                     {
                         DateTime written = File.GetLastWriteTimeUtc(file);
                         if (written > newest)
