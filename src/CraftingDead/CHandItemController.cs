@@ -106,7 +106,7 @@ namespace CraftingDead
         /// </summary>
         public bool Shoot(Vector2 pOffsetUV)
         {
-            Vector3 origin = cameraTransform.position + cameraTransform.forward * 0.5f;
+            Vector3 origin = cameraTransform.position + cameraTransform.forward;
             CBlock block = CSingleton<CInGameController>.Instance.world.GetBlock((CPosition3) origin);
             if (!IsBowInHand || (block != null && block.isSolid))
             {

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
-// Stand-in for the engine's Animator: the current state is the last trigger set, and events
-// attached to a state (as a clip's animation events) are sent to the object while it is current.
+// Stand-in for the engine's Animator: the current state is the last trigger set (setting it
+// again starts it again), and events attached to a state (as a clip's animation events) are sent
+// to the object while it is current.
 namespace UnityEngine {
 	public class Animator : Behaviour {
 		private class StateEvent {
@@ -31,7 +32,6 @@ namespace UnityEngine {
 
 		public void SetTrigger(int id) {
 			triggers.Add(id);
-			if (id == currentState) return;
 			currentState = id;
 			stateTime = 0f;
 			if (events.ContainsKey(id))
