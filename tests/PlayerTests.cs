@@ -56,7 +56,7 @@ namespace Tests {
 
 		[Fact]
 		public void NoBuildingWhereALivingThingStands() {
-			game.SpawnNpc(ENpcType.Chicken, new Vector3(0, 0.5f, 1));
+			game.SpawnNpc(ENpcType.Chicken, new Vector3(0, 0, 1));
 			CScriptableSingleton<CConfigDebug>.Instance.npcState = EMovingState.None;
 			Look(0, 60);
 			bar.SelectItem(EBlockType.Wood);
@@ -95,7 +95,7 @@ namespace Tests {
 
 		[Fact]
 		public void WeaponHitsAnNpcThroughItsSwing() {
-			CNpcBase cow = game.SpawnNpc(ENpcType.Cow, new Vector3(0, 0.5f, 2));
+			CNpcBase cow = game.SpawnNpc(ENpcType.Cow, new Vector3(0, 0, 2));
 			Look(0, 10);
 			bar.SelectItem(EBlockType.StoneAxe);
 			string output = Output(Tap);
@@ -103,7 +103,7 @@ namespace Tests {
 			Assert.Equal(18, cow.damageHandler.health);
 			Assert.True(Find<ParticleSystem>("BloodParticles").isPlaying);
 			cow.damageHandler.ApplyDamage(17, new DamageSource());
-			cow.transform.position = new Vector3(0, 0.5f, 2);
+			cow.transform.position = new Vector3(0, 0, 2);
 			Assert.Contains("Sound: Player.NpcKilled", Output(Tap));
 			Assert.True(cow.dead);
 			Wait(2.5f);
@@ -112,7 +112,7 @@ namespace Tests {
 
 		[Fact]
 		public void BowUsesTheMatchingArrowAndSaysWhenThereIsNone() {
-			CNpcBase zombie = game.SpawnNpc(ENpcType.Zombie, new Vector3(0, 0.5f, 6));
+			CNpcBase zombie = game.SpawnNpc(ENpcType.Zombie, new Vector3(0, 0, 6));
 			Look(0, 5);
 			bar.SelectItem(EBlockType.StoneBow);
 			Tap();

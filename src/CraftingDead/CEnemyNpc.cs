@@ -265,6 +265,7 @@ namespace CraftingDead
         public void StopFollowingPlayer()
         {
             StopPathfinding(true);
+            SetIdle();
             MakeRandomDecision(true);
         }
 

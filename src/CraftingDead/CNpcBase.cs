@@ -6,7 +6,9 @@ namespace CraftingDead
     /// <summary>
     /// A living creature: moves along its looking direction while walking, running or following,
     /// steps up one block where the subclass says so, falls to the ground, and dies to damage.
-    /// Rays in front of it are cast at each height, one block apart, starting at its feet.
+    /// Its transform stands at the centre of the block under it (so the cell of its position,
+    /// rounded up, is that block), its feet half a block higher. Rays in front of it are cast at
+    /// each height, one block apart, starting at its feet.
     /// </summary>
     public abstract class CNpcBase : CMonoBehaviour, IDamageable
     {
@@ -31,6 +33,10 @@ namespace CraftingDead
         protected float removeAfterDeath = 2f;
 
         private const int MAX_HEIGHT_RAYS = 4;
+        /// <summary>
+        /// What the rays in front see: blocks and other creatures; the player has its own ray.
+        /// </summary>
+        private const int OBSTACLES = LayerMasks.All & ~LayerMasks.Player;
 
         protected CInGameController gameController;
         protected Animator anim;
@@ -109,11 +115,13 @@ namespace CraftingDead
             return pState == EMovingState.Walking || pState == EMovingState.Running || pState == EMovingState.Following;
         }
 
+        private Vector3 feetPosition { get { return transform.position + new Vector3(0f, 0.5f, 0f); } }
+
         private void UpdatePositions()
         {
-            Vector3 position = transform.position;
-            centerPosition = position + new Vector3(0f, size.y / 2, 0f);
-            frontBottomPosition = position + transform.forward * (size.z / 2);
+            Vector3 feet = feetPosition;
+            centerPosition = feet + new Vector3(0f, size.y / 2, 0f);
+            frontBottomPosition = transform.position + transform.forward * (size.z / 2);
         }
 
         /// <summary>
@@ -127,7 +135,7 @@ namespace CraftingDead
                 position.y += 1f;
             }
             Vector3 next = position + transform.forward * (velocity.magnitude * pDelta);
-            if (IsSolid(next + transform.forward * (size.z / 2) + new Vector3(0f, 0.5f, 0f)))
+            if (IsSolid(next + transform.forward * (size.z / 2) + new Vector3(0f, 1f, 0f)))
             {
                 return;
             }
@@ -137,7 +145,7 @@ namespace CraftingDead
         private void Fall()
         {
             Vector3 position = transform.position;
-            if (position.y > CConfigGame.World.MIN_SIZE_BLOCKS.y && !IsSolid(position - new Vector3(0f, 0.5f, 0f)))
+            if (position.y > CConfigGame.World.MIN_SIZE_BLOCKS.y && !IsSolid(position))
             {
                 position.y -= 1f;
                 transform.position = position;
@@ -260,8 +268,8 @@ namespace CraftingDead
 
         private bool CastHeightRay(int pIndex, float pDistance, out RaycastHit pHit)
         {
-            Vector3 origin = transform.position + new Vector3(0f, pIndex + 0.5f, 0f);
-            return Physics.Raycast(origin, transform.forward, out pHit, size.z / 2 + pDistance, LayerMasks.All, QueryTriggerInteraction.Ignore);
+            Vector3 origin = feetPosition + new Vector3(0f, pIndex + 0.5f, 0f);
+            return Physics.Raycast(origin, transform.forward, out pHit, size.z / 2 + pDistance, OBSTACLES, QueryTriggerInteraction.Ignore);
         }
 
         /// <summary>
@@ -328,7 +336,7 @@ namespace CraftingDead
         protected bool CanGoForward(float pAngle, float pDistance)
         {
             Vector3 direction = Quaternion.Euler(0f, pAngle, 0f) * transform.forward;
-            return !Physics.Raycast(centerPosition, direction, pDistance + size.z / 2, LayerMasks.All, QueryTriggerInteraction.Ignore);
+            return !Physics.Raycast(centerPosition, direction, pDistance + size.z / 2, OBSTACLES, QueryTriggerInteraction.Ignore);
         }
 
         /// <summary>

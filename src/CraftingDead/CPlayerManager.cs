@@ -6,7 +6,7 @@ namespace CraftingDead
 
     /// <summary>
     /// The player: health, the inventory (starting from CConfigPlayer for the game mode) and the
-    /// sounds. Its transform stands in the cell of its feet.
+    /// sounds. Its transform stands at the centre of the cell of its feet.
     /// </summary>
     public class CPlayerManager : CMonoBehaviour, IDamageable
     {
@@ -20,7 +20,10 @@ namespace CraftingDead
         public CDamageHandler damageHandler { get; private set; }
         public bool dead { get { return damageHandler.dead; } }
         public bool alive { get { return !dead; } }
-        public Vector3 bottomPosition { get { return transform.position - new Vector3(0f, 0.5f, 0f); } }
+        /// <summary>
+        /// The centre of the block the player stands on, the point creatures' positions are taken at.
+        /// </summary>
+        public Vector3 bottomPosition { get { return transform.position - new Vector3(0f, 1f, 0f); } }
 
         public static CCraftingDead.EGameMode gameMode
         {
