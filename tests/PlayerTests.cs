@@ -78,6 +78,16 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void HoldingMinesOverAndOver() {
+			Look(0, 60);
+			Input.SetPointer(true, new Vector2(400, 240));
+			Wait(1.5f);
+			Input.SetPointer(false, new Vector2(400, 240));
+			Assert.Null(BlockAt(0, 0, 1));
+			Assert.Equal(1, player.GetAmountItem(EBlockType.Grass));
+		}
+
+		[Fact]
 		public void TheLastBuiltBlockGoesAtOnceOnlyForAWhile() {
 			Look(0, 60);
 			bar.SelectItem(EBlockType.Wood);
@@ -169,6 +179,17 @@ namespace Tests {
 			Find<CChestMenu>("ChestMenu").ToogleMenu();
 			Wait(0.1f);
 			Assert.False(menus.IsInNotPausedMenu);
+			Tap();
+			Assert.Equal(1, Find<CChestMenuScript>("ChestMenu").itemCount);
+			game.world.CreateBlock(EBlockType.Chest, 0, 1, 2, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
+			Find<CChestMenu>("ChestMenu").ToogleMenu();
+			Wait(0.1f);
+			game.world.GetChest(new CPosition3(0, 1, 2)).items[EBlockType.Apple] = 1;
+			Tap();
+			Assert.True(Engine.FindObject("ChestItem_Coal") == null);
+			Assert.Equal(1, Find<CChestMenuScript>("ChestMenu").itemCount);
+			Find<CChestMenu>("ChestMenu").ToogleMenu();
+			Wait(0.1f);
 
 			game.world.CreateBlock(EBlockType.Furnace, 0, 1, 2, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
 			Wait(0.1f);
