@@ -33,7 +33,7 @@ namespace Host {
 					CSceneBuilder.Load(pWords[1]);
 					break;
 				case "wait":
-					Wait(Float(pWords[1]));
+					CSceneBuilder.Wait(Float(pWords[1]));
 					break;
 				case "tap":
 					Touch(Float(pWords[1]), Float(pWords[2]), CSceneBuilder.FRAME);
@@ -63,18 +63,13 @@ namespace Host {
 			return float.Parse(pText, NumberStyles.Float, INVARIANT);
 		}
 
-		private static void Wait(float pSeconds) {
-			for (int frames = Mathf.RoundToInt(pSeconds / CSceneBuilder.FRAME); frames > 0; frames--)
-				Engine.RunFrame(CSceneBuilder.FRAME);
-		}
-
 		/// <summary>
 		/// A touch at the screen point held for the time, then released for a frame.
 		/// </summary>
 		private static void Touch(float pX, float pY, float pSeconds) {
 			var point = new Vector2(pX, pY);
 			Input.SetPointer(true, point);
-			Wait(Mathf.Max(pSeconds, CSceneBuilder.FRAME));
+			CSceneBuilder.Wait(Mathf.Max(pSeconds, CSceneBuilder.FRAME));
 			Input.SetPointer(false, point);
 			Engine.RunFrame(CSceneBuilder.FRAME);
 		}

@@ -1,4 +1,3 @@
-using System.IO;
 using CraftingDead;
 using Host;
 using SolvoTix;
@@ -17,13 +16,6 @@ namespace Tests {
 			string output = Output(() => CSceneBuilder.Load("game"));
 			ads = Find<CAdController>("GameController");
 			return output;
-		}
-
-		private static void MakePromoApp() {
-			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "promoAppImage.png"), new Texture2D(4, 4).EncodeToPNG());
-			PlayerPrefs.SetString("promoAppName", "Racer");
-			PlayerPrefs.SetString("promoAppBundleId", "com.example.racer");
-			PlayerPrefs.SetString("promoAppUrl", "https://games.example/racer");
 		}
 
 		[Fact]

@@ -34,8 +34,17 @@ namespace Tests {
 		}
 
 		protected static void Wait(float pSeconds) {
-			for (int frames = Mathf.RoundToInt(pSeconds / CSceneBuilder.FRAME); frames > 0; frames--)
-				Engine.RunFrame(CSceneBuilder.FRAME);
+			CSceneBuilder.Wait(pSeconds);
+		}
+
+		/// <summary>
+		/// Leaves a promo app with its image where CPromoManager keeps what it fetched.
+		/// </summary>
+		protected static void MakePromoApp() {
+			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "promoAppImage.png"), new Texture2D(4, 4).EncodeToPNG());
+			PlayerPrefs.SetString("promoAppName", "Racer");
+			PlayerPrefs.SetString("promoAppBundleId", "com.example.racer");
+			PlayerPrefs.SetString("promoAppMoreGamesUrl", "https://games.example/racer");
 		}
 
 		/// <summary>

@@ -46,11 +46,7 @@ namespace Tests {
 
 		[Fact]
 		public void MoreGamesOpensThePromoAppsAddress() {
-			var image = new Texture2D(4, 4);
-			File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "promoAppImage.png"), image.EncodeToPNG());
-			PlayerPrefs.SetString("promoAppName", "Racer");
-			PlayerPrefs.SetString("promoAppBundleId", "com.example.racer");
-			PlayerPrefs.SetString("promoAppMoreGamesUrl", "https://games.example/racer");
+			MakePromoApp();
 			LoadMenu();
 			Assert.Equal("OpenURL: https://games.example/racer", Output(Find<CUIMainMenu>("MainMenu").ButtonMoreGamesAction).Trim());
 		}
