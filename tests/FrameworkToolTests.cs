@@ -28,6 +28,20 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void PersistentSingletonsOutliveASceneChange() {
+			Assert.True(CSingleton<CTranslation>.IsNull);
+			CTranslation translation = CSingleton<CTranslation>.Instance;
+			CSceneFadeOutSingleton fade = CSingleton<CSceneFadeOutSingleton>.Instance;
+			Assert.False(CSingleton<CTranslation>.IsNull);
+			Assert.Same(translation, CSingleton<CTranslation>.Instance);
+			Engine.UnloadScene();
+			Assert.Same(translation, CSingleton<CTranslation>.Instance);
+			Assert.True(CSingleton<CSceneFadeOutSingleton>.IsNull);
+			Assert.NotSame(fade, CSingleton<CSceneFadeOutSingleton>.Instance);
+			Assert.Equal("New world", translation.GetText("MainMenu.NewWorld"));
+		}
+
+		[Fact]
 		public void WorkerRunsInOrderAndHandsBackToTheMainThread() {
 			CThreadController threads = new GameObject("Threads").AddComponent<CThreadController>().StartAsyncThread();
 			var order = new List<string>();

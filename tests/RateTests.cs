@@ -21,6 +21,7 @@ namespace Tests {
 
 		[Fact]
 		public void RateMenuShowsAfterItsTimeOfPlay() {
+			PlayerPrefs.SetFloat("CRateControllerRateTime", 1.5f);
 			rate.StartTimer2(true);
 			Wait(1.5f);
 			Assert.NotEqual("RateMenu", menus.GetActualMenu());
