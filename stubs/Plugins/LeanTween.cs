@@ -11,8 +11,6 @@ public class LeanTween : MonoBehaviour {
 		Engine.onFrameEnd += Tick;
 	}
 
-	public static int tweensRunning { get { return tweens.Count; } }
-
 	private static LTDescr Add(GameObject pTarget, float pTime, Action<float> pApply) {
 		var d = new LTDescr(pTarget, pTime, pApply);
 		tweens.Add(d);

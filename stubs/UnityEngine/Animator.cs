@@ -40,8 +40,6 @@ namespace UnityEngine {
 
 		public void ResetTrigger(int id) { triggers.Remove(id); }
 
-		public bool IsInState(string name) { return currentState == StringToHash(name); }
-
 		/// <summary>Attaches an event to a state: sent (with pArg, if any) at pTime seconds into it, then every pRepeat seconds (0: once).</summary>
 		public void AddStateEvent(string pState, string pMethod, float pTime, float pRepeat, object pArg = null) {
 			int id = StringToHash(pState);

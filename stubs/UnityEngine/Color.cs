@@ -13,11 +13,8 @@ namespace UnityEngine {
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}

@@ -20,9 +20,6 @@ namespace UnityEngine {
 		internal void SetOwner(GameObject pOwner) { owner = pOwner; }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(System.Type type) { return owner.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 
 		internal virtual void DestroyNow() {
 			if (destroyed) return;

@@ -125,7 +125,6 @@ namespace UnityEngine {
 			Time.deltaTime = pSeconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.unscaledTime += pSeconds;
-			Time.frameCount++;
 
 			var behaviours = new List<MonoBehaviour>();
 			foreach (GameObject go in Objects())

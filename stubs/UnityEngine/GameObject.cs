@@ -25,8 +25,6 @@ namespace UnityEngine {
 			Engine.Register(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		internal void ReplaceTransform(Transform pNew) {
 			components[components.IndexOf(transformComponent)] = pNew;
 			transformComponent = pNew;
@@ -140,12 +138,6 @@ namespace UnityEngine {
 			}
 			if (transformComponent.parent != null) transformComponent.SetParent(null, true);
 			foreach (GameObject child in Subtree()) child.destroyed = true;
-		}
-
-		public static GameObject Find(string name) {
-			foreach (GameObject go in Engine.Objects())
-				if (go.name == name && go.activeInHierarchy) return go;
-			return null;
 		}
 	}
 }

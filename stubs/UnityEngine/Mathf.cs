@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static float Sqrt(float f) { return (float) System.Math.Sqrt(f); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
 		// Unity rounds halves to the even number, as .NET's default does.
 		public static int RoundToInt(float f) { return (int) System.Math.Round(f); }
 		public static int FloorToInt(float f) { return (int) System.Math.Floor(f); }

@@ -10,7 +10,5 @@ namespace UnityEngine {
 		public void StopCoroutine(Coroutine routine) {
 			if (routine != null) routine.done = true;
 		}
-
-		public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
 	}
 }

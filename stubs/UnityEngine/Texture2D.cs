@@ -16,8 +16,6 @@ namespace UnityEngine {
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
 
-		public Color[] GetPixels() { return (Color[]) pixels.Clone(); }
-
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) {
 			if (x < 0 || y < 0 || x + blockWidth > width || y + blockHeight > height)
 				throw new ArgumentException("Texture rectangle is out of bounds");

@@ -1,7 +1,6 @@
 // Stand-in for the engine's TextureFormat.
 namespace UnityEngine {
 	public enum TextureFormat {
-		RGB24 = 3,
-		RGBA32 = 4
+		RGB24 = 3
 	}
 }

@@ -6,6 +6,5 @@ namespace UnityEngine {
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 }

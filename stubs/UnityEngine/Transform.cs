@@ -10,10 +10,7 @@ namespace UnityEngine {
 
 		public Vector3 localScale { get; set; } = Vector3.one;
 
-		public Transform parent {
-			get { return parentTransform; }
-			set { SetParent(value, true); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
@@ -38,15 +35,7 @@ namespace UnityEngine {
 			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles {
-			get { return localRot.eulerAngles; }
-			set { localRot = Quaternion.Euler(value); }
-		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -59,8 +48,6 @@ namespace UnityEngine {
 				if (child.name == n) return child;
 			return null;
 		}
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform parent, bool worldPositionStays) {
 			Vector3 worldPos = position;

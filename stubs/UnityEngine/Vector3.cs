@@ -30,8 +30,6 @@ namespace UnityEngine {
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
 		public static float Angle(Vector3 from, Vector3 to) {
 			float d = Mathf.Sqrt(from.magnitude * from.magnitude * to.magnitude * to.magnitude);
 			if (d < 1e-15f) return 0f;
@@ -45,11 +43,6 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-
-		public override bool Equals(object other) { return other is Vector3 && this == (Vector3) other; }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
 		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 }
