@@ -41,6 +41,37 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void RangedEnemyShootsArrowsAtThePlayer() {
+			StartGame();
+			CNpcBase skeleton = game.SpawnNpc(ENpcType.Skeleton, new Vector3(0, 0, 8));
+			skeleton.SetLookingDirection(game.playerTransform.position);
+			string output = Output(() => Wait(3f));
+			Assert.Equal(EMovingState.Attacking, skeleton.movingState);
+			Assert.InRange(skeleton.transform.position.z, 7.5f, 8.5f);
+			Assert.Contains("Arrow hit Player for 5", output);
+			Assert.True(game.playerManager.damageHandler.health < 100);
+		}
+
+		[Fact]
+		public void DebugSwitchesShortenOrStopTheDay() {
+			CConfigDebug debug = CScriptableSingleton<CConfigDebug>.Instance;
+			debug.dayNight = new CConfigDebug.DayNight(true) { quickDay = true, dayCount = 3 };
+			StartGame();
+			Assert.Equal(3, game.dayController.dayCount);
+			Wait(17.5f);
+			Assert.True(game.dayController.isNight);
+			Wait(13f);
+			Assert.True(game.dayController.isDay);
+			Assert.Equal(4, game.dayController.dayCount);
+
+			debug.dayNight = new CConfigDebug.DayNight(true) { nonstopNight = true };
+			StartGame();
+			Wait(31f);
+			Assert.True(game.dayController.isNight);
+			Assert.Equal(1, game.dayController.dayCount);
+		}
+
+		[Fact]
 		public void EnemyBreaksABlockBetweenItAndThePlayer() {
 			StartGame();
 			for (int x = -3; x <= 3; x++)

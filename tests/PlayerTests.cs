@@ -98,7 +98,13 @@ namespace Tests {
 			bar.SelectItem(EBlockType.Wood);
 			Tap();
 			Wait(5.5f);
+			Look(0, 15);
+			Tap();
+			Wait(5.5f);
 			bar.SelectItem(EBlockType.None);
+			Tap();
+			Assert.Equal(4, BlockAt(0, 2, 1).DamageHandler.health);
+			Look(0, 60);
 			Tap();
 			Assert.Equal(4, BlockAt(0, 1, 1).DamageHandler.health);
 		}

@@ -338,10 +338,8 @@ namespace CraftingDead {
 
             if (lastBuiltBlockTimer != null) {
                 StopCoroutine(lastBuiltBlockTimer);
-                lastBuiltBlockTimer = null;
-            } else {
-                lastBuiltBlockTimer = this.Timer(() => lastBuiltBlock = null, timeInstantBlockDestroy);
             }
+            lastBuiltBlockTimer = this.Timer(() => lastBuiltBlock = null, timeInstantBlockDestroy);
 
             if (isBuilt) {
                 OnBlockCreated(canPutBlockHere);
