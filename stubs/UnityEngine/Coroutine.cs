@@ -20,7 +20,8 @@ namespace UnityEngine {
 		internal bool Waiting() {
 			if (waitFor is WaitForSeconds) return Time.time < waitUntil;
 			if (waitFor is Coroutine) return !((Coroutine) waitFor).done;
-			if (waitFor is WWW) return !((WWW) waitFor).isDone;
+			// Frames here take no real time, so a download is waited for where a coroutine yields it.
+			if (waitFor is WWW) return !((WWW) waitFor).Finish();
 			return false;
 		}
 

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 // replaces a URL prefix; a FROM of the form "https://*/" stands for any host.
 namespace UnityEngine {
 	public class WWW : IDisposable {
-		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 		private readonly Task<byte[]> request;
 		private Texture2D loadedTexture;
 
@@ -35,6 +35,14 @@ namespace UnityEngine {
 		}
 
 		public bool isDone { get { return request.IsCompleted; } }
+
+		internal bool Finish() {
+			try {
+				request.Wait();
+			} catch (AggregateException) {
+			}
+			return true;
+		}
 
 		public string error {
 			get {
