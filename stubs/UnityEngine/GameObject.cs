@@ -37,20 +37,25 @@ namespace UnityEngine {
 
 		/// <summary>Sets the flag and sends Awake/OnEnable or OnDisable to every object whose state changes.</summary>
 		internal void Activate(bool pValue) {
-			var before = new List<GameObject>();
-			CollectActive(this, before);
+			HashSet<GameObject> before = ActiveInSubtree();
 			activeSelfRaw = pValue;
-			if (pValue) {
-				foreach (GameObject go in Subtree())
-					if (go.activeInHierarchy && !before.Contains(go)) go.OnBecameActive();
-			} else {
-				foreach (GameObject go in before) go.OnBecameInactive();
-			}
+			SendActivation(before);
 		}
 
-		private static void CollectActive(GameObject pRoot, List<GameObject> pList) {
-			foreach (GameObject go in pRoot.Subtree())
-				if (go.activeInHierarchy) pList.Add(go);
+		internal HashSet<GameObject> ActiveInSubtree() {
+			var active = new HashSet<GameObject>();
+			foreach (GameObject go in Subtree())
+				if (go.activeInHierarchy) active.Add(go);
+			return active;
+		}
+
+		/// <summary>Sends the messages to the objects of the subtree whose state differs from before.</summary>
+		internal void SendActivation(HashSet<GameObject> pBefore) {
+			foreach (GameObject go in Subtree()) {
+				bool now = go.activeInHierarchy;
+				if (now && !pBefore.Contains(go)) go.OnBecameActive();
+				else if (!now && pBefore.Contains(go)) go.OnBecameInactive();
+			}
 		}
 
 		internal List<GameObject> Subtree() {
@@ -133,7 +138,7 @@ namespace UnityEngine {
 		internal void DestroyNow() {
 			if (destroyed) return;
 			foreach (GameObject child in Subtree().ToArray()) {
-				if (child.activeInHierarchy) child.OnBecameInactive();
+				Engine.StopCoroutinesOf(child);
 				foreach (Component c in child.components.ToArray()) c.DestroyNow();
 			}
 			if (transformComponent.parent != null) transformComponent.SetParent(null, true);

@@ -52,7 +52,7 @@ namespace UnityEngine {
 		public void SetParent(Transform parent, bool worldPositionStays) {
 			Vector3 worldPos = position;
 			Quaternion worldRot = rotation;
-			bool wasActive = gameObject.activeInHierarchy;
+			HashSet<GameObject> before = gameObject.ActiveInSubtree();
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = parent;
 			if (parent != null) parent.children.Add(this);
@@ -60,13 +60,7 @@ namespace UnityEngine {
 				position = worldPos;
 				rotation = worldRot;
 			}
-			bool isActive = gameObject.activeInHierarchy;
-			if (wasActive != isActive)
-				foreach (GameObject go in gameObject.Subtree())
-					if (go.activeSelf) {
-						if (isActive) go.OnBecameActive();
-						else go.OnBecameInactive();
-					}
+			gameObject.SendActivation(before);
 		}
 
 		internal void CopyLocal(Transform pOther) {
