@@ -55,13 +55,11 @@ namespace Tests {
 		}
 
 		/// <summary>
-		/// Runs frames until the condition holds, giving the HTTP requests real time.
+		/// Runs frames until the condition holds.
 		/// </summary>
 		private static void WaitFor(Func<bool> pCondition) {
-			for (int i = 0; i < 200 && !pCondition(); i++) {
+			for (int i = 0; i < 200 && !pCondition(); i++)
 				Engine.RunFrame(1f / 30f);
-				Thread.Sleep(10);
-			}
 		}
 
 		private static DateTime NextHit() {

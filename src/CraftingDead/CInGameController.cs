@@ -119,14 +119,6 @@ namespace CraftingDead
         }
 
         /// <summary>
-        /// The debug spawn of CConfigDebug.npcType at the position.
-        /// </summary>
-        public CNpcBase SpawnDebugNpc(Vector3 pPosition)
-        {
-            return SpawnNpc(CScriptableSingleton<CConfigDebug>.Instance.npcType, pPosition);
-        }
-
-        /// <summary>
         /// The debug tree: a random tree whose trunk starts at the cell.
         /// </summary>
         public void GenerateTree(int pX, int pY, int pZ)

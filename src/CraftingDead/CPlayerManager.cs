@@ -25,7 +25,7 @@ namespace CraftingDead
         /// </summary>
         public Vector3 bottomPosition { get { return transform.position - new Vector3(0f, 1f, 0f); } }
 
-        public static CCraftingDead.EGameMode gameMode
+        private static CCraftingDead.EGameMode gameMode
         {
             get
             {

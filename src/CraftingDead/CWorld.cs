@@ -149,11 +149,12 @@ namespace CraftingDead
             block.chunk.blocks.Remove(pPosition);
             block.chunk.UpdateNext();
             chestMap.Remove(pPosition);
-            for (CPosition3 above = pPosition.Append(0, 1, 0); GetBlock(above) != null && GetBlock(above).parentBlock == block; above = above.Append(0, 1, 0))
+            CPosition3 above = pPosition.Append(0, 1, 0);
+            for (CBlock placeholder = GetBlock(above); placeholder != null && placeholder.parentBlock == block; placeholder = GetBlock(above))
             {
-                CBlock placeholder = GetBlock(above);
                 placeholder.chunk.blocks.Remove(above);
                 placeholder.chunk.UpdateNext();
+                above = above.Append(0, 1, 0);
             }
         }
 
