@@ -53,6 +53,21 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void DeadEnemyAttacksNoMore() {
+			StartGame();
+			CNpcBase zombie = game.SpawnNpc(ENpcType.Zombie, new Vector3(0, 0, 4));
+			zombie.SetLookingDirection(game.playerTransform.position);
+			Wait(3f);
+			Assert.Equal(EMovingState.Attacking, zombie.movingState);
+			int health = game.playerManager.damageHandler.health;
+			Assert.True(health < 100);
+			zombie.GetDamage(new DamageInfo(100, EWeaponType.Knife, 0f, new DamageSource(game.playerTransform, game.playerManager)));
+			Assert.True(zombie.dead);
+			Wait(1.5f);
+			Assert.Equal(health, game.playerManager.damageHandler.health);
+		}
+
+		[Fact]
 		public void DebugSwitchesShortenOrStopTheDay() {
 			CConfigDebug debug = CScriptableSingleton<CConfigDebug>.Instance;
 			debug.dayNight = new CConfigDebug.DayNight(true) { quickDay = true, dayCount = 3 };

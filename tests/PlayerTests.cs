@@ -52,6 +52,7 @@ namespace Tests {
 			Tap();
 			Assert.Equal(EBlockType.PlankWood, BlockAt(0, 2, 1).type);
 			Assert.Equal(0, player.GetAmountItem(EBlockType.PlankWood));
+			Assert.Equal(EBlockType.None, Find<CHandPicker>("Hand").getHandedBlock);
 		}
 
 		[Fact]
@@ -127,6 +128,23 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void ToolsNamedTwiceSwingAndHitWithTheirPairsStats() {
+			CNpcBase zombie = game.SpawnNpc(ENpcType.Zombie, new Vector3(0, 0, 2));
+			player.AddItem(EBlockType.StonePickAxe, 1);
+			player.AddItem(EBlockType.StoneHammer, 1);
+			foreach (EBlockType tool in new[] { EBlockType.Craft, EBlockType.StonePickAxe, EBlockType.StoneHammer }) {
+				bar.SelectItem(tool);
+				zombie.transform.position = new Vector3(0, 0, 2);
+				Look(0, 10);
+				Tap();
+				Look(0, 60);
+				Tap();
+			}
+			Assert.Equal(14, zombie.damageHandler.health);
+			Assert.Equal(1, player.GetAmountItem(EBlockType.Grass));
+		}
+
+		[Fact]
 		public void BowUsesTheMatchingArrowAndSaysWhenThereIsNone() {
 			CNpcBase zombie = game.SpawnNpc(ENpcType.Zombie, new Vector3(0, 0, 6));
 			Look(0, 5);
@@ -146,9 +164,12 @@ namespace Tests {
 		public void ArrowIsGivenBackWhenTheShotIsBlocked() {
 			game.world.CreateBlock(EBlockType.Stones, 0, 2, 1, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
 			Look(0, 0);
-			bar.SelectItem(EBlockType.StoneBow);
+			player.AddItem(EBlockType.IronBow, 1);
+			player.AddItem(EBlockType.IronArrow, 1);
+			bar.SelectItem(EBlockType.IronBow);
 			Tap();
 			Wait(0.5f);
+			Assert.Equal(1, player.GetAmountItem(EBlockType.IronArrow));
 			Assert.Equal(30, player.GetAmountItem(EBlockType.StoneArrow));
 		}
 
@@ -169,6 +190,8 @@ namespace Tests {
 			Tap();
 			Assert.Equal(95, player.damageHandler.health);
 			Assert.Equal(0, player.GetAmountItem(EBlockType.RottenFlesh));
+			Tap();
+			Assert.Equal(95, player.damageHandler.health);
 		}
 
 		[Fact]

@@ -37,7 +37,7 @@ namespace CraftingDead
             AudioClip clip;
             if (!clips.TryGetValue(pName, out clip))
             {
-                clip = new AudioClip(pName);
+                clip = AudioClip.Create(pName, 1, 1, 44100, false);
                 clips.Add(pName, clip);
             }
             source.PlayOneShot(clip);

@@ -27,6 +27,17 @@ namespace CraftingDead
             handPicker.SetHand(owned ? CConfigBlocks.GetBlockData(pType) : null);
         }
 
+        /// <summary>
+        /// Empties the hand when the item in it has run out.
+        /// </summary>
+        public void OnItemUsedUp(EBlockType pType)
+        {
+            if (handPicker.getHandedBlock == pType)
+            {
+                handPicker.SetHand(null);
+            }
+        }
+
         public void Item6Click()
         {
             selectedSlot = CConfigPlayer.C_BOTTOM_BAR_ITEM_COUNT;

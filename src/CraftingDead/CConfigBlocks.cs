@@ -14,6 +14,24 @@ namespace CraftingDead
 
         private static readonly Dictionary<EBlockType, CBlockDataBase> blocks = new Dictionary<EBlockType, CBlockDataBase>(new EBlockTypeComparer());
 
+        /// <summary>
+        /// Tools named twice, paired by kind and tier: the name that CConfigWeapons gives stats to,
+        /// and the name that the hand animates. Both names hold the first one's row.
+        /// </summary>
+        private static readonly Dictionary<EBlockType, EBlockType> toolPairs = new Dictionary<EBlockType, EBlockType>(new EBlockTypeComparer())
+        {
+            { EBlockType.Craft, EBlockType.StoneHammer },
+            { EBlockType.WoodPickAxe, EBlockType.StonePickAxe },
+            { EBlockType.Shovel, EBlockType.StoneShovel },
+            { EBlockType.Spear, EBlockType.StoneSpear },
+            { EBlockType.Forge, EBlockType.IronHammer },
+            { EBlockType.SpearIron, EBlockType.IronSpear },
+            { EBlockType.GoldForge, EBlockType.GoldHammer },
+            { EBlockType.SpearGold, EBlockType.GoldSpear },
+            { EBlockType.DiaForge, EBlockType.DiaHammer },
+            { EBlockType.SpearDia, EBlockType.DiaSpear },
+        };
+
         static CConfigBlocks()
         {
             // Terrain and building blocks: health in hits of a bare hand
@@ -73,14 +91,14 @@ namespace CraftingDead
 
             // Tools and weapons
             Weapon(MELEE, EWeaponMaterial.Wood, EBlockType.Craft, EBlockType.WoodPickAxe, EBlockType.Shovel);
-            Weapon(MELEE, EWeaponMaterial.Stone, EBlockType.StoneHammer, EBlockType.StonePickAxe, EBlockType.StoneShovel, EBlockType.StoneAxe, EBlockType.StoneKnife);
-            Weapon(MELEE, EWeaponMaterial.Iron, EBlockType.Forge, EBlockType.IronHammer, EBlockType.IronPickAxe, EBlockType.IronShovel, EBlockType.IronAxe, EBlockType.IronKnife);
-            Weapon(MELEE, EWeaponMaterial.Gold, EBlockType.GoldForge, EBlockType.GoldHammer, EBlockType.GoldPickAxe, EBlockType.GoldShovel, EBlockType.GoldAxe, EBlockType.GoldKnife);
-            Weapon(MELEE, EWeaponMaterial.Diamond, EBlockType.DiaForge, EBlockType.DiaHammer, EBlockType.DiaPickAxe, EBlockType.DiaShovel, EBlockType.DiaAxe, EBlockType.DiaKnife);
-            Weapon(SPEAR, EWeaponMaterial.Stone, EBlockType.Spear, EBlockType.StoneSpear);
-            Weapon(SPEAR, EWeaponMaterial.Iron, EBlockType.SpearIron, EBlockType.IronSpear);
-            Weapon(SPEAR, EWeaponMaterial.Gold, EBlockType.SpearGold, EBlockType.GoldSpear);
-            Weapon(SPEAR, EWeaponMaterial.Diamond, EBlockType.SpearDia, EBlockType.DiaSpear);
+            Weapon(MELEE, EWeaponMaterial.Stone, EBlockType.StoneAxe, EBlockType.StoneKnife);
+            Weapon(MELEE, EWeaponMaterial.Iron, EBlockType.Forge, EBlockType.IronPickAxe, EBlockType.IronShovel, EBlockType.IronAxe, EBlockType.IronKnife);
+            Weapon(MELEE, EWeaponMaterial.Gold, EBlockType.GoldForge, EBlockType.GoldPickAxe, EBlockType.GoldShovel, EBlockType.GoldAxe, EBlockType.GoldKnife);
+            Weapon(MELEE, EWeaponMaterial.Diamond, EBlockType.DiaForge, EBlockType.DiaPickAxe, EBlockType.DiaShovel, EBlockType.DiaAxe, EBlockType.DiaKnife);
+            Weapon(SPEAR, EWeaponMaterial.Stone, EBlockType.Spear);
+            Weapon(SPEAR, EWeaponMaterial.Iron, EBlockType.SpearIron);
+            Weapon(SPEAR, EWeaponMaterial.Gold, EBlockType.SpearGold);
+            Weapon(SPEAR, EWeaponMaterial.Diamond, EBlockType.SpearDia);
             Weapon(BOW, EWeaponMaterial.Stone, EBlockType.StoneBow);
             Weapon(BOW, EWeaponMaterial.Iron, EBlockType.IronBow);
             Weapon(BOW, EWeaponMaterial.Gold, EBlockType.GoldBow);
@@ -89,6 +107,11 @@ namespace CraftingDead
             Item(EBlockType.IronArrow, EBlockCategory.Item, 0);
             Item(EBlockType.GoldArrow, EBlockCategory.Item, 0);
             Item(EBlockType.DiaArrow, EBlockCategory.Item, 0);
+
+            foreach (KeyValuePair<EBlockType, EBlockType> pair in toolPairs)
+            {
+                blocks.Add(pair.Value, blocks[pair.Key]);
+            }
         }
 
         private static void Add(CBlockDataBase pData)
@@ -127,6 +150,15 @@ namespace CraftingDead
             CBlockDataBase data;
             blocks.TryGetValue(pType, out data);
             return data;
+        }
+
+        /// <summary>
+        /// The name under which the hand animates the tool.
+        /// </summary>
+        public static EBlockType GetAnimatedTool(EBlockType pType)
+        {
+            EBlockType animated;
+            return toolPairs.TryGetValue(pType, out animated) ? animated : pType;
         }
 
         public static bool IsBlockBillboard(EBlockCategory pCategory)

@@ -35,6 +35,8 @@ namespace CraftingDead
         private float bowDrawTime = 1f;
 
         private EBlockType handedWeapon = EBlockType.None;
+        private int lastAnimation;
+        private float lastAnimationTime;
 
         public bool IsBowInHand { get { return CConfigWeapons.IsWeaponType(handedWeapon, EWeaponType.Bow); } }
 
@@ -47,7 +49,7 @@ namespace CraftingDead
 
         public void ShowWeapon(EBlockType pType)
         {
-            handedWeapon = pType;
+            handedWeapon = CConfigBlocks.GetAnimatedTool(pType);
             weaponObject.SetActive(true);
             ResetAnimations();
             SetAnimation(Animations.Idle);
@@ -69,7 +71,7 @@ namespace CraftingDead
         /// </summary>
         public void CheckBowAnimations()
         {
-            if (IsBowInHand && animator.currentState == Animations.StartShoot && animator.stateTime > bowDrawTime)
+            if (IsBowInHand && lastAnimation == Animations.StartShoot && Time.time - lastAnimationTime > bowDrawTime)
             {
                 ResetBowWeapon();
             }
@@ -89,6 +91,8 @@ namespace CraftingDead
         public void SetAnimation(int pHash)
         {
             animator.SetTrigger(pHash);
+            lastAnimation = pHash;
+            lastAnimationTime = Time.time;
         }
 
         public void ResetBowWeapon()

@@ -76,6 +76,7 @@ namespace CraftingDead {
         private ERotation rotationZ;
         private CBlock lastBuiltBlock;
         private IEnumerator lastBuiltBlockTimer;
+        private EBlockType takenArrow;
 
         private static readonly Vector3 idleVector = new Vector3(0f, 0.02f, 0.1f);
         private static readonly Vector3 moveVector = new Vector3(0f, 0f, 0.3f);
@@ -602,6 +603,7 @@ namespace CraftingDead {
             EBlockType requiredArrow = CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponType(handWeapon.GetHandedWeapon()));
             if (playerManager.GetAmountItem(requiredArrow) > 0) {
                 playerManager.RemoveItem(requiredArrow, 1);
+                takenArrow = requiredArrow;
                 return true;
             } else {
                 if (tooltipController.QueueSize == 0) {
@@ -613,7 +615,7 @@ namespace CraftingDead {
 
         public void Shoot(Vector2 pOffsetUV) {
             if (!handWeapon.Shoot(pOffsetUV)) {
-                inGameController.playerManager.AddItem(EBlockType.StoneArrow, 1, false);
+                inGameController.playerManager.AddItem(takenArrow, 1, false);
             }
         }
 

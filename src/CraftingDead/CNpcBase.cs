@@ -206,6 +206,7 @@ namespace CraftingDead
         public void SetMovingState(EMovingState pState)
         {
             movingState = pState;
+            anim.enabled = pState != EMovingState.Dead;
             ResetAnimations();
             int trigger = StateTrigger(pState);
             if (trigger != 0)

@@ -103,6 +103,7 @@ namespace CraftingDead
             else
             {
                 inventory.Remove(pType);
+                CSingleton<CInGameController>.Instance.bottomBar.OnItemUsedUp(pType);
             }
         }
 

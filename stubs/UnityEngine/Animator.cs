@@ -17,8 +17,8 @@ namespace UnityEngine {
 		private readonly HashSet<int> triggers = new HashSet<int>();
 
 		public float speed { get; set; } = 1f;
-		public int currentState { get; private set; }
-		public float stateTime { get; private set; }
+		private int currentState;
+		private float stateTime;
 
 		public static int StringToHash(string name) {
 			unchecked {
