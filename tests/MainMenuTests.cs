@@ -92,7 +92,32 @@ namespace Tests {
 			Transform moved = Engine.FindObject("ButtonLoadWorld_A").transform;
 			Assert.Equal(150f, moved.localPosition.x);
 			Assert.Equal(1, moved.GetComponent<CUILoadGameButton>().ButtonIndex);
+			Assert.Equal(120f, ((RectTransform) Engine.FindObject("Container").transform).sizeDelta.y);
 			Assert.False(Find<Scrollbar>("Scrollbar").interactable);
+		}
+
+		[Fact]
+		public void ScrollRangeFollowsTheRowsAfterARemovalAndReopening() {
+			for (int i = 0; i < 6; i++)
+				MakeWorld("W" + i, true, i);
+			LoadMenu();
+			CUILoadingBlockMenu load = Find<CUILoadingBlockMenu>("LoadBlock");
+			Func<float> scrollRange = () => {
+				load.ScrollBarValueChanged(1f);
+				return load.containerTransform.anchoredPosition.y;
+			};
+			menus.ShowMenu("CreateNewWorld");
+			Wait(0.5f);
+			Assert.Equal(120f, scrollRange());
+			Find<CUILoadGameButton>("ButtonLoadWorld_W2").RemoveClick();
+			load.RemoveSave();
+			Wait(0.5f);
+			Assert.Equal(120f, scrollRange());
+			menus.CloseActualMenu(true);
+			Wait(0.5f);
+			menus.ShowMenu("CreateNewWorld");
+			Wait(0.5f);
+			Assert.Equal(120f, scrollRange());
 		}
 
 		[Fact]

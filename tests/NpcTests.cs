@@ -111,8 +111,7 @@ namespace Tests {
 			for (int i = 0; i < 9000 && sheep.movingState != EMovingState.Eating; i++)
 				Engine.RunFrame(CSceneBuilder.FRAME);
 			Assert.Equal(EMovingState.Eating, sheep.movingState);
-			Vector3 p = sheep.transform.position;
-			var grazed = new CPosition3((int) System.Math.Ceiling(p.x), (int) System.Math.Ceiling(p.y), (int) System.Math.Ceiling(p.z));
+			var grazed = (CPosition3) sheep.transform.position;
 			for (int i = 0; i < 9000 && game.world.GetBlock(grazed).type == EBlockType.Grass; i++)
 				Engine.RunFrame(CSceneBuilder.FRAME);
 			Assert.Equal(EBlockType.Dirt, game.world.GetBlock(grazed).type);
@@ -157,10 +156,14 @@ namespace Tests {
 			attacker.SetMovingState(EMovingState.Attacking);
 			CEnemyNpc follower = (CEnemyNpc) game.SpawnNpc(ENpcType.Bear, new Vector3(5, 0, 5));
 			follower.StartFollowPlayer();
+			float distance = DistanceToPlayer(follower);
 			game.dayController.StartDay();
 			Assert.Equal(EMovingState.Walking, follower.movingState);
 			Assert.Equal(EMovingState.Attacking, attacker.movingState);
 			Assert.Equal(2, game.npcManager.GetNpcsByType<CEnemyNpc>(true).Count);
+			Wait(1f);
+			Assert.Equal(EMovingState.Walking, follower.movingState);
+			Assert.True(DistanceToPlayer(follower) > distance);
 		}
 
 		[Fact]

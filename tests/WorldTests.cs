@@ -107,6 +107,8 @@ namespace Tests {
 			Make(EBlockType.Dirt, -10, 0, -10);
 			trees.GenerateRandomTree(-10, 1, -10);
 			Assert.Null(world.GetBlock(new CPosition3(-10, 1, -10)));
+			trees.GenerateTree(5, 1, -5, 3, 1, EBlockType.Oak, EBlockType.Leafs1);
+			Assert.Null(world.GetBlock(new CPosition3(5, 1, -5)));
 			CScriptableSingleton<CConfigDebug>.Instance.noGenerateTrees = true;
 			trees.GenerateRandomTree(0, 1, 20);
 			Assert.Null(world.GetBlock(new CPosition3(0, 1, 20)));

@@ -730,14 +730,8 @@ namespace CraftingDead
         {
             if (pReverse)
             {
-                Vector3 lPosition = playerTransform.position;
-                // The mirror is taken through the world origin, not through the creature, so the
-                // result is a point opposite the player only when the creature stands near the
-                // origin.
-                lPosition.x = -lPosition.x;
-                lPosition.z = -lPosition.z;
-
-                SetLookingDirection(lPosition);
+                // The player's position mirrored through the creature: a point away from the player.
+                SetLookingDirection(2 * transform.position - playerTransform.position);
             }
             else
             {

@@ -100,11 +100,7 @@ namespace CraftingDead
             if (eatsGrass && eatingBlock == null)
             {
                 Vector3 lNpcPosition = transform.position;
-                // Rounding up with Ceiling picks the grid cell from the position. Example: x=2.3
-                // gives 3, and -2.3 gives -2.
-                eatingBlock = gameController.world.GetBlock(new CPosition3((int)Math.Ceiling(lNpcPosition.x),
-                        (int)Math.Ceiling(lNpcPosition.y),
-                        (int)Math.Ceiling(lNpcPosition.z)), true);
+                eatingBlock = gameController.world.GetBlock((CPosition3)lNpcPosition, true);
 
                 if (eatingBlock == null || eatingBlock.type != EBlockType.Grass)
                 {

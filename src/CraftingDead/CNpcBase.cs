@@ -6,8 +6,8 @@ namespace CraftingDead
     /// <summary>
     /// A living creature: moves along its looking direction while walking, running or following,
     /// steps up one block where the subclass says so, falls to the ground, and dies to damage.
-    /// Its transform stands at the centre of the block under it (so the cell of its position,
-    /// rounded up, is that block), its feet half a block higher. Rays in front of it are cast at
+    /// Its transform stands at the centre of the block under it (so the cell its position
+    /// rounds to is that block), its feet half a block higher. Rays in front of it are cast at
     /// each height, one block apart, starting at its feet.
     /// </summary>
     public abstract class CNpcBase : CMonoBehaviour, IDamageable

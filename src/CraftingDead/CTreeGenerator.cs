@@ -90,7 +90,7 @@ namespace CraftingDead {
 		public void GenerateTree(int x, int y, int z, int pTrunkHeight, int pLeafsDifHeight, EBlockType pTrunkType, EBlockType pLeafsType) {
 			// Trees grow only on grass or soil directly below the trunk base.
 			CBlock ground = world.GetBlock(new CPosition3(x, y - 1, z), true);
-			if (ground.type != EBlockType.Grass && ground.type != EBlockType.Ground)
+			if (ground == null || (ground.type != EBlockType.Grass && ground.type != EBlockType.Ground))
 				return;
 
 			// The lists are reused between calls, so they must be cleared before collecting a new

@@ -75,6 +75,10 @@ namespace CraftingDead
         {
             if (buttons != null)
             {
+                // Gives back the rows that CreateButton added.
+                Vector2 sizeDelta = containerTransform.sizeDelta;
+                sizeDelta.y -= 120f * ((buttons.Count + 1) / 2);
+                containerTransform.sizeDelta = sizeDelta;
                 foreach (GameObject obj in buttons)
                 {
                     Destroy(obj);
@@ -139,13 +143,6 @@ namespace CraftingDead
                 float calculatedX = startPosition.x + (pStartIndex%2 == 0 ? -buttonXPosition : buttonXPosition);
                 float calculatedY = startPosition.y - (pStartIndex / 2) * BUTTON_HEIGHT;
                 temp.transform.localPosition = new Vector3(calculatedX, calculatedY);
-                if (pStartIndex % 2 == 0)
-                {
-                    Vector2 sizeDelta = containerTransform.sizeDelta;
-                    sizeDelta.y += 120f;
-                    containerTransform.sizeDelta = sizeDelta;
-                    containerAnchoredY = Math.Max(sizeDelta.y - 240f - containerAnchoredDeltaY, 0);
-                }
 
                 // Keeps each button's stored index equal to its new list position.
                 temp.GetComponent<CUILoadGameButton>().ButtonIndex--;
@@ -154,6 +151,14 @@ namespace CraftingDead
             }
             // Everything has shifted left by one, so the last list entry is now a duplicate.
             buttons.RemoveAt(N - 1);
+            // The container shrinks by a row when the removal empties the last one.
+            if (buttons.Count % 2 == 0)
+            {
+                Vector2 sizeDelta = containerTransform.sizeDelta;
+                sizeDelta.y -= 120f;
+                containerTransform.sizeDelta = sizeDelta;
+                containerAnchoredY = Math.Max(sizeDelta.y - 240f - containerAnchoredDeltaY, 0);
+            }
 
             // activate scrollbar
             scrollBarGameObject.interactable = buttons.Count > MAX_BUTTON_VISIBLE;
