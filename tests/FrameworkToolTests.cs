@@ -61,6 +61,25 @@ namespace Tests {
 			Assert.Contains("task failed", errors);
 		}
 
+		[Fact]
+		public void StopDuringATaskEndsTheWorkerAfterTheQueuedTasks() {
+			var worker = new CAsyncThread();
+			Thread thread = worker.StartAsyncThread();
+			var running = new ManualResetEventSlim();
+			var release = new ManualResetEventSlim();
+			bool queuedRan = false;
+			worker.Enqueue(() => {
+				running.Set();
+				release.Wait();
+			});
+			worker.Enqueue(() => queuedRan = true);
+			running.Wait();
+			worker.StopAsyncThread();
+			release.Set();
+			Assert.True(thread.Join(2000));
+			Assert.True(queuedRan);
+		}
+
 		private class CInspected : MonoBehaviour {
 			[Tooltip("Povinne. A mandatory reference")]
 			[SerializeField]

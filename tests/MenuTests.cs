@@ -4,6 +4,7 @@ using CraftingDead;
 using Host;
 using SolvoTix;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
@@ -85,6 +86,17 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void CloseAllStaysLockedUntilEveryHideEnds() {
+			menus.ShowMenu("OptionsMenu", false);
+			Wait(0.5f);
+			menus.CloseAllMenus();
+			menus.ShowMenu("OptionsMenu");
+			Wait(0.5f);
+			Assert.False(Active("OptionsMenu"));
+			Assert.Equal(string.Empty, menus.GetActualMenu());
+		}
+
+		[Fact]
 		public void SwipeMovesTheMenuInAndScaleGrowsIt() {
 			menus.ShowMenu("CreateNewWorld");
 			Engine.RunFrame(CSceneBuilder.FRAME);
@@ -100,6 +112,21 @@ namespace Tests {
 			Wait(0.5f);
 			Assert.Equal(1f, scaled.localScale.x, 3);
 			Assert.Null(Engine.FindObject("CreateNewWorld").transform.Find("@AnimatedMenuHelperContainer"));
+
+			GameObject advanced = new GameObject("AdvancedMenu");
+			advanced.SetActive(false);
+			advanced.AddComponent<CanvasScaler>();
+			new GameObject("Content").transform.SetParent(advanced.transform, false);
+			advanced.AddComponent<CAdvancedAnimatedMenuComponent>().showAnimation = CAnimatedMenuComponent.EAnimationType.Scale;
+			menus.AddMenu("AdvancedMenu", advanced);
+			menus.ShowMenu("AdvancedMenu", false);
+			Wait(0.5f);
+			Assert.Equal(1f, advanced.transform.localScale.x, 3);
+			Assert.Equal(1f, advanced.transform.Find("@AnimatedMenuHelperContainer").localScale.x, 3);
+			menus.CloseActualMenu(false);
+			Wait(0.1f);
+			Assert.False(advanced.activeSelf);
+			Assert.NotNull(advanced.transform.Find("Content"));
 		}
 
 		[Fact]
@@ -150,6 +177,7 @@ namespace Tests {
 		[Fact]
 		public void EnumMenusKeepTheParentOpenAndCloseBackToIt() {
 			var manager = new GameObject("Manager2").AddComponent<CMenuManager2>();
+			manager.CloseActualMenu();
 			CTestMenu main = EnumMenu(EMenu.Main, EMenu.None), settings = EnumMenu(EMenu.Settings, EMenu.Main), shop = EnumMenu(EMenu.Shop, EMenu.None);
 			manager.AddMenu(main);
 			manager.AddMenu(settings);

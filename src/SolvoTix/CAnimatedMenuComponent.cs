@@ -17,7 +17,8 @@ namespace SolvoTix {
 		void Awake(){
 			returnBaseShowAnimation = returnShowAnimation;
 			returnBaseHideAnimation = returnHideAnimation;
-			InitDefaultVariables();
+			if(isInited == false)
+				InitDefaultVariables();
 		}
 	}
 
@@ -55,7 +56,7 @@ namespace SolvoTix {
 		private RectTransform transformComponent;
 		private Vector3 defaultPos;
 		private Vector3 defaultScale;
-		private bool isInited;
+		protected bool isInited;
 
 		private CSceneFadeOutSingleton cSceneFadeOutSingleton{get{return CSingleton<CSceneFadeOutSingleton>.Instance;}}
 	

@@ -63,11 +63,11 @@ namespace SolvoTix {
 				TaskInfo task;
 				lock ( asyncThreadQueue ) {
 					// Waits in a loop so a wakeup with an empty queue goes back to waiting; the
-					// stop flag is checked only after a wait, so tasks already queued still run
-					// first.
+					// stop flag is checked only while the queue is empty, so tasks already queued
+					// still run first, and a stop sent during a task is seen before waiting.
 					while ( asyncThreadQueue.Count <= 0 ) {
-						Monitor.Wait ( asyncThreadQueue );
 						if ( !asyncThreadRunning ) return;
+						Monitor.Wait ( asyncThreadQueue );
 					}
 
 					task = asyncThreadQueue.Dequeue ();

@@ -131,10 +131,11 @@ namespace SolvoTix {
 				return;
 			
 			canSwitchMenu = false;
-			foreach(CMenuBase menu in menuDictionary.Values){
-				// Additive count so every animated menu in the dictionary is awaited before
-				// switching unlocks again.
+			// Every menu is counted before any is hidden, since a menu without animation reports
+			// at once; switching unlocks only when all have reported.
+			foreach(CMenuBase menu in menuDictionary.Values)
 				CountActiveAnimations(menu, null, true);
+			foreach(CMenuBase menu in menuDictionary.Values){
 				HideMenu(menu);
 				if(menu.modalWindow && menu.parentMenu!=null && menu.parentMenu.parentMenu == null)
 					SetPause(false);

@@ -52,8 +52,9 @@ namespace SolvoTix {
 		}
 
 		public void CloseActualMenu(){
-			if(actualMenu != null)
-				actualMenu.gameObject.SetActive(false);
+			if(actualMenu == null)
+				return;
+			actualMenu.gameObject.SetActive(false);
 			
 			Debug.Log(actualMenu.GetEnumParentId());
 			// Moves back to the parent only when it is registered; otherwise actualMenu stays on
