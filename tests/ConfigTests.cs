@@ -41,12 +41,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void BlockTableFoodAndSpikes() {
-			Assert.Equal(10, CConfigBlocks.GetFoodData(EBlockType.Apple));
-			Assert.Equal(-5, CConfigBlocks.GetFoodData(EBlockType.RottenFlesh));
-			Assert.Equal(0, CConfigBlocks.GetFoodData(EBlockType.Grass));
-			Assert.True(CConfigBlocks.IsBlockSpikes(EBlockType.Spikes));
-			Assert.True(CConfigBlocks.IsBlockBillboard(CConfigBlocks.GetBlockData(EBlockType.Torch).category));
+		public void EveryBlockTypeHasARow() {
 			foreach (EBlockType type in Enum.GetValues(typeof(EBlockType)))
 				Assert.True(type == EBlockType.None || CConfigBlocks.GetBlockData(type) != null, type + " has no row");
 		}

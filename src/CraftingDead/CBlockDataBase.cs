@@ -15,10 +15,6 @@ namespace CraftingDead
         public float range { get; private set; }
         public int food { get; private set; }
         public EWeaponMaterial material { get; private set; }
-        /// <summary>
-        /// Index of the block's cell in the texture atlas.
-        /// </summary>
-        public int textureCell { get; private set; }
 
         /// <summary>
         /// The art is not shipped, so each type has a blank placeholder texture.
@@ -36,7 +32,7 @@ namespace CraftingDead
             }
         }
 
-        public CBlockDataBase(EBlockType pType, EBlockCategory pCategory, int pHealth, float pRange, int pFood, EWeaponMaterial pMaterial, int pTextureCell)
+        public CBlockDataBase(EBlockType pType, EBlockCategory pCategory, int pHealth, float pRange, int pFood, EWeaponMaterial pMaterial)
         {
             type = pType;
             category = pCategory;
@@ -44,7 +40,6 @@ namespace CraftingDead
             range = pRange;
             food = pFood;
             material = pMaterial;
-            textureCell = pTextureCell;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace CraftingDead
             Block(EBlockType.BlockUranium, 8);
             Block(EBlockType.Machine, 10);
             Block(EBlockType.AdvancedMachine, 10);
-            Add(new CBlockDataBase(EBlockType.Torch, EBlockCategory.Billboard, 1, HAND, 0, EWeaponMaterial.None, blocks.Count));
+            Add(new CBlockDataBase(EBlockType.Torch, EBlockCategory.Billboard, 1, HAND, 0, EWeaponMaterial.None));
 
             // Objects
             Object(EBlockType.Chest, 6, 1);
@@ -121,24 +121,24 @@ namespace CraftingDead
 
         private static void Block(EBlockType pType, int pHealth)
         {
-            Add(new CBlockDataBase(pType, EBlockCategory.Block, pHealth, HAND, 0, EWeaponMaterial.None, blocks.Count));
+            Add(new CBlockDataBase(pType, EBlockCategory.Block, pHealth, HAND, 0, EWeaponMaterial.None));
         }
 
         private static void Object(EBlockType pType, int pHealth, int pHeight)
         {
-            Add(new CGameObjectBlockData(pType, pHealth, pHeight, blocks.Count));
+            Add(new CGameObjectBlockData(pType, pHealth, pHeight));
         }
 
         private static void Item(EBlockType pType, EBlockCategory pCategory, int pFood)
         {
-            Add(new CBlockDataBase(pType, pCategory, 1, HAND, pFood, EWeaponMaterial.None, blocks.Count));
+            Add(new CBlockDataBase(pType, pCategory, 1, HAND, pFood, EWeaponMaterial.None));
         }
 
         private static void Weapon(float pRange, EWeaponMaterial pMaterial, params EBlockType[] pTypes)
         {
             foreach (EBlockType type in pTypes)
             {
-                Add(new CBlockDataBase(type, EBlockCategory.Weapon, 1, pRange, 0, pMaterial, blocks.Count));
+                Add(new CBlockDataBase(type, EBlockCategory.Weapon, 1, pRange, 0, pMaterial));
             }
         }
 

@@ -8,8 +8,8 @@ namespace CraftingDead
     {
         public int height { get; private set; }
 
-        public CGameObjectBlockData(EBlockType pType, int pHealth, int pHeight, int pTextureCell)
-            : base(pType, EBlockCategory.Block, pHealth, CConfigPlayer.C_DEFAULT_HAND_RANGE, 0, EWeaponMaterial.None, pTextureCell)
+        public CGameObjectBlockData(EBlockType pType, int pHealth, int pHeight)
+            : base(pType, EBlockCategory.Block, pHealth, CConfigPlayer.C_DEFAULT_HAND_RANGE, 0, EWeaponMaterial.None)
         {
             height = pHeight;
         }

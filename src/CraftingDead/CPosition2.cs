@@ -5,13 +5,5 @@ namespace CraftingDead
     /// </summary>
     public struct CPosition2
     {
-        public int x;
-        public int z;
-
-        public CPosition2(int pX, int pZ)
-        {
-            x = pX;
-            z = pZ;
-        }
     }
 }

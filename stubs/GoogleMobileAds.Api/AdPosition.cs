@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK's AdPosition.
 namespace GoogleMobileAds.Api {
 	public enum AdPosition {
-		Top,
-		Bottom
+		Top
 	}
 }

@@ -28,8 +28,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
-
 		public void SetTrigger(int id) {
 			triggers.Add(id);
 			currentState = id;

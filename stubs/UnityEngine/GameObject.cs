@@ -16,8 +16,6 @@ namespace UnityEngine {
 		public bool activeInHierarchy {
 			get { return !destroyed && activeSelfRaw && (transformComponent.parent == null || transformComponent.parent.gameObject.activeInHierarchy); }
 		}
-		public GameObject gameObject { get { return this; } }
-
 		public GameObject(string name) {
 			this.name = name;
 			transformComponent = new Transform();

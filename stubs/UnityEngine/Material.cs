@@ -6,10 +6,5 @@ namespace UnityEngine {
 		private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
 		public void SetTexture(string name, Texture value) { textures[name] = value; }
-
-		public Texture GetTexture(string name) {
-			Texture t;
-			return textures.TryGetValue(name, out t) ? t : null;
-		}
 	}
 }

@@ -6,9 +6,5 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-
-		public void StopCoroutine(Coroutine routine) {
-			if (routine != null) routine.done = true;
-		}
 	}
 }

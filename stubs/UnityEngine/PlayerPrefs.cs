@@ -26,8 +26,6 @@ namespace UnityEngine {
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
 		public static int GetInt(string key, int defaultValue = 0) {
 			string s;
 			int v;
@@ -55,11 +53,6 @@ namespace UnityEngine {
 
 		public static void DeleteKey(string key) {
 			if (Values.Remove(key)) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
-		}
-
-		public static void DeleteAll() {
-			Values.Clear();
-			File.WriteAllText(FilePath, "{}");
 		}
 	}
 }
