@@ -14,7 +14,6 @@ namespace UnityEngine {
 		}
 
 		private readonly Dictionary<int, List<StateEvent>> events = new Dictionary<int, List<StateEvent>>();
-		private readonly HashSet<int> triggers = new HashSet<int>();
 
 		public float speed { get; set; } = 1f;
 		private int currentState;
@@ -29,14 +28,14 @@ namespace UnityEngine {
 		}
 
 		public void SetTrigger(int id) {
-			triggers.Add(id);
 			currentState = id;
 			stateTime = 0f;
 			if (events.ContainsKey(id))
 				foreach (StateEvent e in events[id]) e.next = e.time;
 		}
 
-		public void ResetTrigger(int id) { triggers.Remove(id); }
+		/// <summary>A trigger takes effect when set, so none is left pending to clear.</summary>
+		public void ResetTrigger(int id) { }
 
 		/// <summary>Attaches an event to a state: sent (with pArg, if any) at pTime seconds into it, then every pRepeat seconds (0: once).</summary>
 		public void AddStateEvent(string pState, string pMethod, float pTime, float pRepeat, object pArg = null) {

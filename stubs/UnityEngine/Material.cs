@@ -1,10 +1,6 @@
-using System.Collections.Generic;
-
-// Stand-in for the engine's Material: holds its textures by property name.
+// Stand-in for the engine's Material: nothing is drawn, so a texture set on it is not kept.
 namespace UnityEngine {
 	public class Material : Object {
-		private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-
-		public void SetTexture(string name, Texture value) { textures[name] = value; }
+		public void SetTexture(string name, Texture value) { }
 	}
 }
