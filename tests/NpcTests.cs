@@ -61,7 +61,7 @@ namespace Tests {
 			Assert.Equal(EMovingState.Attacking, zombie.movingState);
 			int health = game.playerManager.damageHandler.health;
 			Assert.True(health < 100);
-			zombie.GetDamage(new DamageInfo(100, EWeaponType.Knife, 0f, new DamageSource(game.playerTransform, game.playerManager)));
+			zombie.GetDamage(new DamageInfo(1, EWeaponType.Knife, 0f, new DamageSource(game.playerTransform, game.playerManager)), true);
 			Assert.True(zombie.dead);
 			Wait(1.5f);
 			Assert.Equal(health, game.playerManager.damageHandler.health);
@@ -99,18 +99,28 @@ namespace Tests {
 			Assert.Null(game.world.GetBlock(new CPosition3(0, 2, 3)));
 		}
 
+		/// <summary>
+		/// A sheep walled in on the plain, with the player away, run until it grazes.
+		/// </summary>
+		private CNpcBase GrazingSheep(CNpcBase pSheep = null) {
+			if (pSheep == null) {
+				for (int i = -3; i <= 3; i++)
+					foreach (var cell in new[] { new Vector2(i, -3), new Vector2(i, 3), new Vector2(-3, i), new Vector2(3, i) })
+						for (int y = 1; y <= 2; y++)
+							game.world.CreateBlock(EBlockType.Stones, (int) cell.x, y, (int) cell.y, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
+				pSheep = game.SpawnNpc(ENpcType.Sheep, new Vector3(0, 0, 0));
+			}
+			game.playerTransform.position = new Vector3(10, 1, 10);
+			for (int i = 0; i < 9000 && pSheep.movingState != EMovingState.Eating; i++)
+				Engine.RunFrame(CSceneBuilder.FRAME);
+			Assert.Equal(EMovingState.Eating, pSheep.movingState);
+			return pSheep;
+		}
+
 		[Fact]
 		public void AnimalGrazesGrassToDirtAndItGrowsBack() {
 			StartGame();
-			for (int i = -3; i <= 3; i++)
-				foreach (var cell in new[] { new Vector2(i, -3), new Vector2(i, 3), new Vector2(-3, i), new Vector2(3, i) })
-					for (int y = 1; y <= 2; y++)
-						game.world.CreateBlock(EBlockType.Stones, (int) cell.x, y, (int) cell.y, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
-			game.playerTransform.position = new Vector3(10, 1, 10);
-			CNpcBase sheep = game.SpawnNpc(ENpcType.Sheep, new Vector3(0, 0, 0));
-			for (int i = 0; i < 9000 && sheep.movingState != EMovingState.Eating; i++)
-				Engine.RunFrame(CSceneBuilder.FRAME);
-			Assert.Equal(EMovingState.Eating, sheep.movingState);
+			CNpcBase sheep = GrazingSheep();
 			var grazed = (CPosition3) sheep.transform.position;
 			for (int i = 0; i < 9000 && game.world.GetBlock(grazed).type == EBlockType.Grass; i++)
 				Engine.RunFrame(CSceneBuilder.FRAME);
@@ -128,6 +138,17 @@ namespace Tests {
 			Wait(1f);
 			Assert.Equal(EMovingState.Running, cow.movingState);
 			Assert.True(cow.transform.position.z > 4.5f);
+		}
+
+		[Fact]
+		public void AnimalAttackedWhileGrazingFleesAndGrazesAgain() {
+			StartGame();
+			CNpcBase sheep = GrazingSheep();
+			game.playerTransform.position = new Vector3(1, 1, 1);
+			sheep.GetDamage(CConfigWeapons.C_HAND_WEAPON_INFO.CreateDamageInfo(game.playerTransform, game.playerManager));
+			Engine.RunFrame(CSceneBuilder.FRAME);
+			Assert.Equal(EMovingState.Running, sheep.movingState);
+			GrazingSheep(sheep);
 		}
 
 		[Fact]

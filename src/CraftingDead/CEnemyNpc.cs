@@ -317,8 +317,7 @@ namespace CraftingDead
                 SetLookingDirection(pDamageInfo.source.source.position);
             }
 
-            // pInstantKill is not passed on; base always receives false.
-            return base.GetDamage(pDamageInfo, false);
+            return base.GetDamage(pDamageInfo, pInstantKill);
         }
 
 

@@ -40,6 +40,10 @@ namespace CraftingDead
                     // Looks at the point mirrored through itself, which is directly away from the
                     // attacker. Example: at x=5 with the attacker at x=3, it aims at x=7.
                     SetLookingDirection(2 * transform.position - lSourcePosition);
+                    if (movingState == EMovingState.Eating)
+                    {
+                        eatingBlock = null;
+                    }
                     SetMovingState(EMovingState.Running);
                 }
                 else
@@ -96,7 +100,8 @@ namespace CraftingDead
         protected void Eat()
         {
             // Only one block is grazed at a time. eatingBlock stays set until the regrowth timer
-            // clears it, so it cannot eat again during those 10 seconds.
+            // clears it, so it cannot eat again during those 10 seconds; fleeing before the block
+            // is eaten clears it at once.
             if (eatsGrass && eatingBlock == null)
             {
                 Vector3 lNpcPosition = transform.position;
