@@ -22,7 +22,7 @@ namespace Tests {
 		public void InterstitialEveryMinuteAfterACountdownScreen() {
 			Assert.Contains("AdMob: banner shown at Top", StartGame());
 			GameObject screen = Engine.FindObject("CommercialBreak");
-			string output = Output(() => Wait(61.5f));
+			string output = Output(() => Wait(120.5f));
 			Assert.True(screen.activeSelf);
 			Assert.Equal("Advertisement in 2", Find<Text>("Countdown").text);
 			Assert.DoesNotContain("interstitial shown", output);
@@ -41,7 +41,7 @@ namespace Tests {
 			StartGame();
 			CSceneBuilder.Set(ads, "adShownCnt", 6);
 			CInGameManager menus = CSingleton<CInGameController>.Instance.inGameManager;
-			string output = Output(() => Wait(61.5f));
+			string output = Output(() => Wait(120.5f));
 			Assert.True(menus.IsInPromoMenu);
 			Assert.Contains("AdMob: banner hidden", output);
 			Assert.False(Engine.FindObject("CommercialBreak").activeSelf);
@@ -60,13 +60,13 @@ namespace Tests {
 			debug.noShowPromo = true;
 			Assert.DoesNotContain("banner shown", StartGame());
 			CSceneBuilder.Set(ads, "adShownCnt", 6);
-			Wait(63.5f);
+			Wait(122.5f);
 			Assert.False(CSingleton<CInGameController>.Instance.inGameManager.IsInPromoMenu);
 			Assert.True(Engine.FindObject("CommercialBreak").activeSelf);
 
 			debug.noShowInterstitialAds = true;
 			StartGame();
-			Wait(64f);
+			Wait(123f);
 			Assert.False(Engine.FindObject("CommercialBreak").activeSelf);
 		}
 
@@ -74,7 +74,7 @@ namespace Tests {
 		public void NoAdWhileAMenuIsOpenOverTheGame() {
 			StartGame();
 			CSingleton<CInGameController>.Instance.inGameManager.ShowMenu("CrossMenu", false);
-			Wait(63.5f);
+			Wait(122.5f);
 			Assert.False(Engine.FindObject("CommercialBreak").activeSelf);
 		}
 

@@ -122,7 +122,7 @@ namespace CraftingDead
 
                 case EState.InitialWaiting:
 
-                    float time2 = lastAdTime >= 0 ? 1 - lastAdTime : 60f;
+                    float time2 = lastAdTime >= 0 ? 60 - lastAdTime : 60f;
 
                     time += Time.unscaledDeltaTime;
                     if (time >= time2) {

@@ -46,6 +46,7 @@ namespace CraftingDead
             c.a = 0f;
             filter.color = c;
             active = true;
+            isFilterActive = false;
         }
 
         private void Update()

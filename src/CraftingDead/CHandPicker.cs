@@ -206,7 +206,7 @@ namespace CraftingDead {
             var ray = Camera.main.ScreenPointToRay(fpsTouchController.lastTouchPosition);
             bool isEntity = Physics.Raycast(ray, out var hit, distance);
 
-            if (isTap) {
+            if (isTap && isEntity) {
                 var interacted = TryInteract(ref hit);
                 if (interacted) {
                     // We interacted with something, no other action is applied

@@ -66,9 +66,8 @@ namespace CraftingDead {
 			else if (Random.value <= 0.85f)
 				return treeTypes[Random.Range(5, 8)];
 			else {
-				// Uses the trunk height of the last entry (12) as the exclusive upper bound 13,
-				// which draws indices 8 to 12 only, not all large entries.
-				int lastIndex = treeTypes[treeTypes.Length - 1].Item1;
+				// Draws any of the large entries, from index 8 to the last.
+				int lastIndex = treeTypes.Length - 1;
 				return treeTypes[Random.Range(8, lastIndex + 1)];
 			}
 		}

@@ -132,6 +132,7 @@ namespace CraftingDead
         {
             // schovame posledni z tlacitek...
             buttons[pStartIndex].SetActive(false);
+            Destroy(buttons[pStartIndex]);
             // a dopocitame jejich novou pozici
             int N = buttons.Count;
             GameObject temp;
