@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Host;
 using SolvoTix;
 using UnityEngine;
@@ -25,6 +27,19 @@ namespace Tests {
 			Assert.Equal("Arial", translation.FontName);
 			translation.ChangeLanguage("xx");
 			Assert.Equal("Novy svet", translation.GetText("MainMenu.NewWorld"));
+		}
+
+		[Fact]
+		public void ARepeatedKeyKeepsTheRestOfTheFile() {
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Localizations", "zz.txt");
+			File.WriteAllText(file, "\"Key\":\"\":\"one\"\n\"Key\":\"\":\"two\"\n\"MainMenu.NewWorld\":\"\":\"Nuevo\"\n");
+			try {
+				translation.ChangeLanguage("zz");
+				Assert.Equal("two", translation.GetText("Key"));
+				Assert.Equal("Nuevo", translation.GetText("MainMenu.NewWorld"));
+			} finally {
+				File.Delete(file);
+			}
 		}
 
 		[Fact]

@@ -83,6 +83,11 @@ namespace Tests {
 			Assert.Equal(new[] { true, false }, paused);
 			Assert.False(menus.IsAnyMenuActive());
 			Assert.False(Active("MainMenu"));
+
+			menus.AddMenu("Notice", new GameObject("Notice"), true);
+			menus.ShowMenu("Notice");
+			menus.CloseActualMenu(true);
+			Assert.Equal(new[] { true, false, true, false }, paused);
 		}
 
 		[Fact]

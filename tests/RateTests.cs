@@ -50,8 +50,8 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void RateMenuIsShownAtMostMaxMenuShowMinusOneTimes() {
-			PlayerPrefs.SetInt("CRateControllerRateMenuShown", rate.MaxMenuShow - 2);
+		public void RateMenuIsShownAtMostMaxMenuShowTimes() {
+			PlayerPrefs.SetInt("CRateControllerRateMenuShown", rate.MaxMenuShow - 1);
 			Assert.True(rate.StartTimer(false));
 			Wait(2.5f);
 			Assert.Equal("RateMenu", menus.GetActualMenu());

@@ -118,16 +118,16 @@ namespace SolvoTix {
 			CountActiveAnimations(actualMenu, parentMenu, false);
 			ReturnHideMenu(actualMenu);
 
-			// Play resumes only when the parent is a root menu; nested modals keep the game
-			// paused.
-			if(actualMenu.modalWindow && parentMenu!=null && parentMenu.parentMenu==null)
+			// Play resumes only when the modal has no parent or its parent is a root menu; nested
+			// modals keep the game paused.
+			if(actualMenu.modalWindow && (actualMenu.parentMenu==null || parentMenu!=null && parentMenu.parentMenu==null))
 				SetPause(false);
 
 			ReturnShowMenu(parentMenu);
 		}
 
 		public virtual void CloseAllMenus(){
-			if(canSwitchMenu == false)
+			if(canSwitchMenu == false || menuDictionary.Count == 0)
 				return;
 			
 			canSwitchMenu = false;
@@ -137,7 +137,7 @@ namespace SolvoTix {
 				CountActiveAnimations(menu, null, true);
 			foreach(CMenuBase menu in menuDictionary.Values){
 				HideMenu(menu);
-				if(menu.modalWindow && menu.parentMenu!=null && menu.parentMenu.parentMenu == null)
+				if(menu.modalWindow && (menu.parentMenu==null || menu.parentMenu.parentMenu == null))
 					SetPause(false);
 			}
 		}

@@ -162,6 +162,7 @@ namespace SolvoTix {
 			if (!string.IsNullOrEmpty (www.error)) {
 				nextHitTime = DateTime.Now.AddHours (1);
 				SetDateTimePref (prefsNextHitTime, nextHitTime);
+				www.Dispose ();
 				yield break;
 			}
 
@@ -169,6 +170,7 @@ namespace SolvoTix {
 			SetDateTimePref (prefsNextHitTime, nextHitTime);
 
 			List<ResponseAppInfo> appInfos = responseParser.ParseResponse (www.text);
+			www.Dispose ();
 			if (appInfos == null) {
 				yield break;
 			}
@@ -218,12 +220,16 @@ namespace SolvoTix {
 				AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject> ("getPackageManager");
 				Debug.Log (" ********LaunchOtherApp ");
 				launchIntent = packageManager.Call<AndroidJavaObject> ("getLaunchIntentForPackage", bundleId);
+				packageManager.Dispose ();
+				currentActivity.Dispose ();
+				jc.Dispose ();
 			} catch (Exception e) {
 				Debug.Log ("exception" + e.Message);
 			}
 			if (launchIntent == null) {
 				return false;
 			} else {
+				launchIntent.Dispose ();
 				return true;
 			}
 			#else

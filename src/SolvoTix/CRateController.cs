@@ -53,9 +53,9 @@ namespace SolvoTix
 			IsPaused = pPause;
 
 			if (!IsPaused) {
-				// With the default of 7 the timer is refused once 6 shows are stored, so the menu
-				// appears at most 6 times.
-				if (CPlayerPrefsX.GetInt (menuShownStringX, 0) + 1 >= MaxMenuShow)
+				// With the default of 7 the timer is refused once 7 shows are stored, so the menu
+				// appears at most 7 times.
+				if (CPlayerPrefsX.GetInt (menuShownStringX, 0) >= MaxMenuShow)
 					return false;
 
 				StartEventTimer ( () => {

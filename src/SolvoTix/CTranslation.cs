@@ -194,9 +194,11 @@ namespace SolvoTix {
         /// <param name="lang">Lokalizacni kod jazyka</param>
         public void ChangeLanguage(string lang)
         {
+            // A code with no resource file changes nothing, so the previous language stays.
+            if (Resources.Load<TextAsset>("Localizations/" + lang) == null)
+                return;
             CurrentLanguage = lang;
-            // Unlike SetLanguage, this reuses the existing data object; Load clears entries only
-            // when the file exists, so an unknown code keeps the previous language's texts.
+            // Unlike SetLanguage, this reuses the existing data object.
             if (translationData == null)
                 translationData = new CTranslationData();
             translationData.Load(lang);

@@ -130,8 +130,8 @@ namespace SolvoTix {
 							}
 						}
 
-						// Add throws on a duplicate key, which aborts the rest of the parse.
-						data.Add(m.Groups["key"].Value, val);
+						// A repeated key takes the text of its last line.
+						data[m.Groups["key"].Value] = val;
 					}
 				}
 			}
