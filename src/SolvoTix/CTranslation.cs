@@ -194,14 +194,13 @@ namespace SolvoTix {
         /// <param name="lang">Lokalizacni kod jazyka</param>
         public void ChangeLanguage(string lang)
         {
-            // A code with no resource file changes nothing, so the previous language stays.
-            if (Resources.Load<TextAsset>("Localizations/" + lang) == null)
-                return;
-            CurrentLanguage = lang;
-            // Unlike SetLanguage, this reuses the existing data object.
+            // Unlike SetLanguage, this reuses the existing data object; a code with no resource
+            // file changes nothing, so the previous language stays.
             if (translationData == null)
                 translationData = new CTranslationData();
-            translationData.Load(lang);
+            if (!translationData.Load(lang))
+                return;
+            CurrentLanguage = lang;
 
             if (OnLanguageChanged != null)
             {

@@ -49,16 +49,18 @@ namespace SolvoTix {
 		/// <summary>
 		/// Nacte jazyk ze souboru 'assets/resources/localizations/[2pisma jazyka].txt
 		/// </summary>
-		public void Load(string lang)
+		/// <returns>False when the file is missing.</returns>
+		public bool Load(string lang)
 		{
 			// The code is stored even if the file is missing, and the old data is then kept.
 			currentLang = lang;
 
 			var locFile = Resources.Load<TextAsset>("Localizations/" + lang);
 			if (locFile == null)
-				return;
+				return false;
 			Parse ( locFile.text );
 			locFile = null;
+			return true;
 		}
 
 		/// <summary>
