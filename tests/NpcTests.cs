@@ -100,27 +100,31 @@ namespace Tests {
 		}
 
 		/// <summary>
-		/// A sheep walled in on the plain, with the player away, run until it grazes.
+		/// A sheep walled in on the plain.
 		/// </summary>
-		private CNpcBase GrazingSheep(CNpcBase pSheep = null) {
-			if (pSheep == null) {
-				for (int i = -3; i <= 3; i++)
-					foreach (var cell in new[] { new Vector2(i, -3), new Vector2(i, 3), new Vector2(-3, i), new Vector2(3, i) })
-						for (int y = 1; y <= 2; y++)
-							game.world.CreateBlock(EBlockType.Stones, (int) cell.x, y, (int) cell.y, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
-				pSheep = game.SpawnNpc(ENpcType.Sheep, new Vector3(0, 0, 0));
-			}
+		private CNpcBase WalledSheep() {
+			for (int i = -3; i <= 3; i++)
+				foreach (var cell in new[] { new Vector2(i, -3), new Vector2(i, 3), new Vector2(-3, i), new Vector2(3, i) })
+					for (int y = 1; y <= 2; y++)
+						game.world.CreateBlock(EBlockType.Stones, (int) cell.x, y, (int) cell.y, SDirectionInfo.defaultDirection, ESource.DiskLoader, null, 0);
+			return game.SpawnNpc(ENpcType.Sheep, new Vector3(0, 0, 0));
+		}
+
+		/// <summary>
+		/// Runs frames, with the player away, until the animal grazes.
+		/// </summary>
+		private void RunUntilGrazing(CNpcBase pAnimal) {
 			game.playerTransform.position = new Vector3(10, 1, 10);
-			for (int i = 0; i < 9000 && pSheep.movingState != EMovingState.Eating; i++)
+			for (int i = 0; i < 9000 && pAnimal.movingState != EMovingState.Eating; i++)
 				Engine.RunFrame(CSceneBuilder.FRAME);
-			Assert.Equal(EMovingState.Eating, pSheep.movingState);
-			return pSheep;
+			Assert.Equal(EMovingState.Eating, pAnimal.movingState);
 		}
 
 		[Fact]
 		public void AnimalGrazesGrassToDirtAndItGrowsBack() {
 			StartGame();
-			CNpcBase sheep = GrazingSheep();
+			CNpcBase sheep = WalledSheep();
+			RunUntilGrazing(sheep);
 			var grazed = (CPosition3) sheep.transform.position;
 			for (int i = 0; i < 9000 && game.world.GetBlock(grazed).type == EBlockType.Grass; i++)
 				Engine.RunFrame(CSceneBuilder.FRAME);
@@ -143,12 +147,13 @@ namespace Tests {
 		[Fact]
 		public void AnimalAttackedWhileGrazingFleesAndGrazesAgain() {
 			StartGame();
-			CNpcBase sheep = GrazingSheep();
+			CNpcBase sheep = WalledSheep();
+			RunUntilGrazing(sheep);
 			game.playerTransform.position = new Vector3(1, 1, 1);
 			sheep.GetDamage(CConfigWeapons.C_HAND_WEAPON_INFO.CreateDamageInfo(game.playerTransform, game.playerManager));
 			Engine.RunFrame(CSceneBuilder.FRAME);
 			Assert.Equal(EMovingState.Running, sheep.movingState);
-			GrazingSheep(sheep);
+			RunUntilGrazing(sheep);
 		}
 
 		[Fact]
