@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Job 27: CAdController in the game scene with the ad stand-ins.
+	/// CAdController in the game scene with the ad stand-ins.
 	/// </summary>
 	public class AdTests : CTestScene {
 		private CAdController ads;

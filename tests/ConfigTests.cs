@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Job 28: the game's rules and data tables.
+	/// The game's rules and data tables.
 	/// </summary>
 	public class ConfigTests : CTestScene {
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Jobs 10-12: worker thread and main-thread queue, inspector checks, the FPS counter.
+	/// The worker thread and main-thread queue, inspector checks, the FPS counter.
 	/// </summary>
 	public class FrameworkToolTests : CTestScene {
 		private readonly List<string> errors = new List<string>();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Jobs 5 and 6: CTranslation with the shipped Localizations, and the labels that follow it.
+	/// CTranslation with the shipped Localizations, and the labels that follow it.
 	/// </summary>
 	public class LocalisationTests : CTestScene {
 		private readonly CTranslation translation;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Jobs 13 and 14: the main menu's buttons and the load menu over the saved worlds.
+	/// The main menu's buttons and the load menu over the saved worlds.
 	/// </summary>
 	public class MainMenuTests : CTestScene {
 		private CMenuManager menus;

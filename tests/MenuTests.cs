@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Jobs 1-4: CMenuManager with the menu scene's menus, animated menus, enum menus, tabs.
+	/// CMenuManager with the menu scene's menus, animated menus, enum menus, tabs.
 	/// </summary>
 	public class MenuTests : CTestScene {
 		private readonly CMenuManager menus;

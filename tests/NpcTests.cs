@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Jobs 20-22 and 25: enemies, animals, waves and the player's touch, in the game scene.
+	/// Enemies, animals, waves and the player's touch, in the game scene.
 	/// </summary>
 	public class NpcTests : CTestScene {
 		private CInGameController game;

@@ -7,7 +7,8 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Jobs 15-19, 24 and 26 in the game scene, driven by taps at the middle of the screen.
+	/// The player's hand, bow, food, chests, doors, water filter and atlases in the game scene,
+	/// driven by taps at the middle of the screen.
 	/// </summary>
 	public class PlayerTests : CTestScene {
 		private readonly CInGameController game;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Job 9: CPromoManager with LinqPromoResponseParser against the promo server stand-in
+	/// CPromoManager with LinqPromoResponseParser against the promo server stand-in
 	/// (stubs/promo served on a free loopback port).
 	/// </summary>
 	public class PromoTests : CTestScene {

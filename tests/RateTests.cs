@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Job 8: the menu scene's rate timer on CEventController.
+	/// The menu scene's rate timer on CEventController.
 	/// </summary>
 	public class RateTests : CTestScene {
 		private readonly CRateController rate;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests {
 	/// <summary>
-	/// Job 7: the game scene's tooltip controller.
+	/// The game scene's tooltip controller.
 	/// </summary>
 	public class TooltipTests : CTestScene {
 		private readonly CTooltipController tooltips;
