@@ -67,8 +67,7 @@ namespace CraftingDead {
 				return treeTypes[Random.Range(5, 8)];
 			else {
 				// Draws any of the large entries, from index 8 to the last.
-				int lastIndex = treeTypes.Length - 1;
-				return treeTypes[Random.Range(8, lastIndex + 1)];
+				return treeTypes[Random.Range(8, treeTypes.Length)];
 			}
 		}
 
@@ -119,7 +118,7 @@ namespace CraftingDead {
 				y--;
 				for (int i = -diffHeight; i <= diffHeight; i++) {
 					if (Random.Range(0, 4) == 0)
-						canPlant &= AddToListIfBlockNotExist(x, (int) y, z + i, leafs);
+						canPlant &= AddToListIfBlockNotExist(x, y, z + i, leafs);
 				}
 				// The half-width shrinks by one per step outward, giving a diamond shape.
 				int halfDiffHeight = diffHeight - 1;
@@ -146,40 +145,40 @@ namespace CraftingDead {
 			// of 2 skips radii and ends sooner.
 			while (diffHeight > 0) {
 				for (int i = -diffHeight; i <= diffHeight; i++) {
-					canPlant &= AddToListIfBlockNotExist(x, (int) y, z + i, leafs);
+					canPlant &= AddToListIfBlockNotExist(x, y, z + i, leafs);
 				}
 
-				int de = diffHeight - 1;
+				int halfDiffHeight = diffHeight - 1;
 				for (int i = 1; i <= diffHeight; i++) {
-					for (int j = -de; j <= de; j++) {
-						canPlant &= AddToListIfBlockNotExist(x + i, (int) y, z + j, leafs);
-						canPlant &= AddToListIfBlockNotExist(x + i, (int) y, z - j, leafs);
-						canPlant &= AddToListIfBlockNotExist(x - i, (int) y, z + j, leafs);
-						canPlant &= AddToListIfBlockNotExist(x - i, (int) y, z - j, leafs);
+					for (int j = -halfDiffHeight; j <= halfDiffHeight; j++) {
+						canPlant &= AddToListIfBlockNotExist(x + i, y, z + j, leafs);
+						canPlant &= AddToListIfBlockNotExist(x + i, y, z - j, leafs);
+						canPlant &= AddToListIfBlockNotExist(x - i, y, z + j, leafs);
+						canPlant &= AddToListIfBlockNotExist(x - i, y, z - j, leafs);
 					}
 					// Adds one random corner block per ring just outside the diamond edge to
 					// roughen the outline.
 					switch (Random.Range(0, 4)) {
 						case 0:
-							canPlant &= AddToListIfBlockNotExist(x + i, (int) y, z + diffHeight - i + 1, leafs);
+							canPlant &= AddToListIfBlockNotExist(x + i, y, z + diffHeight - i + 1, leafs);
 							break;
 						case 1:
-							canPlant &= AddToListIfBlockNotExist(x - i, (int) y, z + diffHeight - i + 1, leafs);
+							canPlant &= AddToListIfBlockNotExist(x - i, y, z + diffHeight - i + 1, leafs);
 							break;
 						case 2:
-							canPlant &= AddToListIfBlockNotExist(x + i, (int) y, z - diffHeight + i - 1, leafs);
+							canPlant &= AddToListIfBlockNotExist(x + i, y, z - diffHeight + i - 1, leafs);
 							break;
 						case 3:
-							canPlant &= AddToListIfBlockNotExist(x - i, (int) y, z - diffHeight + i - 1, leafs);
+							canPlant &= AddToListIfBlockNotExist(x - i, y, z - diffHeight + i - 1, leafs);
 							break;
 					}
-					de--;
+					halfDiffHeight--;
 				}
 				y++;
 				diffHeight -= pLeafsDifHeight;
 			}
 			// A single leaf caps the top of the canopy.
-			canPlant &= AddToListIfBlockNotExist(x, (int) y, z, leafs);
+			canPlant &= AddToListIfBlockNotExist(x, y, z, leafs);
 
 			// Positions can repeat in the lists; this only matters if CreateBlock rejects
 			// duplicates.
