@@ -202,8 +202,8 @@ namespace CraftingDead
             // Random spread of up to 1.9 degrees sideways. The pitch offset from -2 to 18 degrees
             // is biased toward one side, so most shots are tilted off the straight line to the
             // player.
-            lRotation *= Quaternion.Euler(CVector3.up * UnityEngine.Random.Range(-1.9f, 1.9f));
-            lRotation *= Quaternion.Euler(CVector3.left * UnityEngine.Random.Range(-2f, 18f));
+            lRotation *= Quaternion.Euler(CVector3.up * UnityEngine.Random.Range(CConfigNPC.MIN_HORIZONTAL_SHOOTING_OFFSET, CConfigNPC.MAX_HORIZONTAL_SHOOTING_OFFSET));
+            lRotation *= Quaternion.Euler(CVector3.left * UnityEngine.Random.Range(CConfigNPC.MIN_VERTICAL_SHOOTING_OFFSET, CConfigNPC.MAX_VERTICAL_SHOOTING_OFFSET));
 
             CInGameController.Instance.handItemController.ShootArrow(transform, lOrigin, lRotation, new Vector2());
         }
@@ -465,10 +465,10 @@ namespace CraftingDead
                 RaycastHit lHit = FindRaycastHit(0, size.y, true);
                 if (lHit.collider)
                 {
-                    DamagedObjectInfo lDamageabble = CUtility.GetDamagedObjectInfo(lHit, gameController.world);
-                    if (!(lDamageabble.damageable is CEnemyNpc))
+                    DamagedObjectInfo lDamagedObjectInfo = CUtility.GetDamagedObjectInfo(lHit, gameController.world);
+                    if (!(lDamagedObjectInfo.damageable is CEnemyNpc))
                     {
-                        SetDamageTarget(lDamageabble.damageable, true);
+                        SetDamageTarget(lDamagedObjectInfo.damageable, true);
                     }
                 }
             }

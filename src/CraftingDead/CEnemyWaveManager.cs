@@ -40,8 +40,8 @@ namespace CraftingDead {
 			
 			var playerPosition = CSingleton<CInGameController>.Instance.playerTransform.position;
 
-			// Spawn ring radius is at least 10 and at most 10 per visible chunk.
-			float radius = Mathf.Clamp(distanceFromPlayer, 10, CSingleton<CInGameController>.Instance.chunkRecycler.chunksVisibility * 10);
+			// Spawn ring radius is at least 10 and at most the width of the visible chunks.
+			float radius = Mathf.Clamp(distanceFromPlayer, 10, CSingleton<CInGameController>.Instance.chunkRecycler.chunksVisibility * CConfigGame.World.C_CHUNK_SIZE);
 			
 			for (int i = 0; i < enemyCount; i++) {
 				// Normalizing puts every enemy exactly on the ring rather than inside it.

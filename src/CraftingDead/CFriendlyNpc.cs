@@ -207,7 +207,7 @@ namespace CraftingDead
                 eatingBlock.type = EBlockType.Grass;
                 eatingBlock.chunk.UpdateNext();
                 eatingBlock = null;
-            }, 10f, true);
+            }, CConfigGame.World.C_GRASS_REGROW_TIME, true);
         }
 
         protected override void ResetAnimations()
