@@ -122,10 +122,10 @@ namespace CraftingDead
 
                 case EState.InitialWaiting:
 
-                    float time2 = lastAdTime >= 0 ? 60 - lastAdTime : 60f;
+                    float initialWaitTime = lastAdTime >= 0 ? CConfigGame.Ads.C_TIME_BETWEEN_ADS - lastAdTime : CConfigGame.Ads.C_TIME_BETWEEN_ADS;
 
                     time += Time.unscaledDeltaTime;
-                    if (time >= time2) {
+                    if (time >= initialWaitTime) {
                         time = 0;
                         state = EState.WaitingBetweenAds;
 
@@ -142,11 +142,11 @@ namespace CraftingDead
 
                 case EState.WaitingBetweenAds:
                     time += Time.unscaledDeltaTime;
-                    if (time >= 60) {
-                        CDebug.Log(adShownCnt > 6);
+                    if (time >= CConfigGame.Ads.C_TIME_BETWEEN_ADS) {
+                        CDebug.Log(adShownCnt > CConfigGame.Ads.C_PROMO_SHOW_AFTER_ADD);
                         CDebug.Log(CSingleton<CPromoManager>.Instance.PromoAppInfo != null);
                         CDebug.Log(adShownCnt);
-                        if (adShownCnt >= 6 && CSingleton<CPromoManager>.Instance.PromoAppInfo != null && !CScriptableSingleton<CConfigDebug>.Instance.noShowPromo) {
+                        if (adShownCnt >= CConfigGame.Ads.C_PROMO_SHOW_AFTER_ADD && CSingleton<CPromoManager>.Instance.PromoAppInfo != null && !CScriptableSingleton<CConfigDebug>.Instance.noShowPromo) {
                             ShowPromo();
                             adShownCnt = 0;
                         } else {
@@ -279,14 +279,14 @@ namespace CraftingDead
             CSingleton<CInGameController>.Instance.commercialBreakScreen.Hide();
         }
 
-        private void AnalyticsSendAdEvent(string pAddName)
+        private void AnalyticsSendAdEvent(string pAdName)
         {
-            CDebug.Log("Show ad: " + pAddName);
+            CDebug.Log("Show ad: " + pAdName);
         #if !WELSARIO_IGEN
             //Send event to google analytics
             CSingleton<CCraftingDead>.Instance.ga.SendLogEvent(new EventHitBuilder()
                 .SetEventCategory("AdImpression")
-                .SetEventAction(pAddName)
+                .SetEventAction(pAdName)
                 .SetEventValue(0));
         #endif
         }
