@@ -35,7 +35,7 @@ namespace Tests {
 			Assert.True(CConfigWeapons.IsWeaponType(EBlockType.SpearGold, EWeaponType.Spear));
 			Assert.False(CConfigWeapons.IsWeaponType(EBlockType.Dirt, EWeaponType.Hand));
 			Assert.Equal(0, CConfigWeapons.GetWeaponInfo(EBlockType.Dirt).damage);
-			Assert.Equal(EBlockType.GoldArrow, CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponType(EBlockType.GoldBow)));
+			Assert.Equal(EBlockType.GoldArrow, CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponMaterial(EBlockType.GoldBow)));
 			Assert.Equal(EBlockType.None, CConfigWeapons.GetArrowType(EWeaponMaterial.Wood));
 			Assert.Equal(1, CConfigWeapons.C_HAND_WEAPON_INFO.CreateDamageInfo().damage);
 		}

@@ -183,7 +183,7 @@ namespace CraftingDead
         /// <summary>
         /// The material a weapon is made of.
         /// </summary>
-        public static EWeaponMaterial GetWeaponType(EBlockType pType)
+        public static EWeaponMaterial GetWeaponMaterial(EBlockType pType)
         {
             CBlockDataBase data = GetBlockData(pType);
             return data != null ? data.material : EWeaponMaterial.None;

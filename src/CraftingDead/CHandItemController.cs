@@ -131,7 +131,7 @@ namespace CraftingDead
             arrow.transform.position = pOrigin;
             arrow.transform.rotation = pRotation * Quaternion.Euler(-pOffsetUV.y, pOffsetUV.x, 0f);
             CPlayerManager player = pShooter.GetComponent<CPlayerManager>();
-            EBlockType arrowType = player != null ? CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponType(handedWeapon)) : EBlockType.StoneArrow;
+            EBlockType arrowType = player != null ? CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponMaterial(handedWeapon)) : EBlockType.StoneArrow;
             DamageInfo damage = CConfigWeapons.GetWeaponInfo(arrowType).CreateDamageInfo(pShooter, pShooter.GetComponent<IDamageable>());
             StartCoroutine(FlyArrow(arrow, damage));
         }

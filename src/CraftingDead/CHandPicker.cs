@@ -97,7 +97,7 @@ namespace CraftingDead {
             }
         }
 
-        protected float npcDistance { get { return handBlock == null ? 9f : handBlock.range; } }
+        protected float npcDistance { get { return handBlock == null ? CConfigPlayer.C_DEFAULT_HAND_RANGE : handBlock.range; } }
 
         private bool isDraggingJoystick { get { return joystick.IsJoystickHolded(); } }
 
@@ -109,7 +109,7 @@ namespace CraftingDead {
 
         public CPosition3 AimedBlockPos {
             get {
-                var distance = Mathf.Max(npcDistance, 9f);
+                var distance = Mathf.Max(npcDistance, CConfigPlayer.BUILD_RANGE);
                 var ray = Camera.main.ScreenPointToRay(fpsTouchController.lastTouchPosition);
                 Physics.Raycast(ray, out var hit, distance);
                 return new CPosition3(Mathf.RoundToInt(hit.point.x - hit.normal.x * 0.005f),
@@ -192,10 +192,9 @@ namespace CraftingDead {
                 return;
             }
 
-            var distance = Mathf.Max(npcDistance, 9f);
+            var distance = Mathf.Max(npcDistance, CConfigPlayer.BUILD_RANGE);
             if (isTap) {
-                var foodEaten = TryToEatFood();
-                if (foodEaten) {
+                if (TryToEatFood()) {
                     // We ate something, performed something, we do not need to do anything else
                     return;
                 }
@@ -207,8 +206,7 @@ namespace CraftingDead {
             bool isEntity = Physics.Raycast(ray, out var hit, distance);
 
             if (isTap && isEntity) {
-                var interacted = TryInteract(ref hit);
-                if (interacted) {
+                if (TryInteract(ref hit)) {
                     // We interacted with something, no other action is applied
                     return;
                 }
@@ -392,7 +390,7 @@ namespace CraftingDead {
         public void Attack() {
             WeaponInfo weaponInfo = currentWeaponInfo;
             playerManager.audioHandle.PlaySound(weaponInfo.type);
-            var distance = Mathf.Max(npcDistance, 9f);
+            var distance = Mathf.Max(npcDistance, CConfigPlayer.BUILD_RANGE);
             var ray = Camera.main.ScreenPointToRay(fpsTouchController.lastTouchPosition);
             bool isEntity = Physics.Raycast(ray, out var hit, distance);
             if (isEntity == false) {
@@ -430,15 +428,15 @@ namespace CraftingDead {
                 PlayDamageEffect(position.ToVector3(), block.texture);
 
                 var blockType = block.type;
-                CGameObjectBlockData isGoBlock = block.blockData as CGameObjectBlockData;
+                CGameObjectBlockData gameObjectBlockData = block.blockData as CGameObjectBlockData;
 
                 bool isDead = false;
-                if (block.parentBlock != null || isGoBlock != null) {
+                if (block.parentBlock != null || gameObjectBlockData != null) {
                     if (block.type == EBlockType.Placeholder) {
                         block = block.parentBlock;
-                        isGoBlock = block.blockData as CGameObjectBlockData;
+                        gameObjectBlockData = block.blockData as CGameObjectBlockData;
                         blockType = block.type; // Do not edit, calls .blockData
-                        if (isGoBlock == null) {
+                        if (gameObjectBlockData == null) {
                             CDebug.LogError("Block neni prirazen k zadnemu blok parentu (chyba v definici bloku?)");
                             return;
                         }
@@ -480,10 +478,10 @@ namespace CraftingDead {
 
                 HideGreenBox();
             } else if (!handWeapon.IsBowInHand) {
-                var l = new CPosition3(Mathf.RoundToInt(pHit.point.x - pHit.normal.x * 0.05f),
+                var blockPosition = new CPosition3(Mathf.RoundToInt(pHit.point.x - pHit.normal.x * 0.05f),
                     Mathf.RoundToInt(pHit.point.y - pHit.normal.y * 0.05f),
                     Mathf.RoundToInt(pHit.point.z - pHit.normal.z * 0.05f));
-                CBlock block = world.GetBlock(l);
+                CBlock block = world.GetBlock(blockPosition);
 
                 if (block == null) {
                     HideGreenBox();
@@ -600,7 +598,7 @@ namespace CraftingDead {
         }
 
         public bool TryShoot() {
-            EBlockType requiredArrow = CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponType(handWeapon.GetHandedWeapon()));
+            EBlockType requiredArrow = CConfigWeapons.GetArrowType(CConfigBlocks.GetWeaponMaterial(handWeapon.GetHandedWeapon()));
             if (playerManager.GetAmountItem(requiredArrow) > 0) {
                 playerManager.RemoveItem(requiredArrow, 1);
                 takenArrow = requiredArrow;
