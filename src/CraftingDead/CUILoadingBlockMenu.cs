@@ -45,14 +45,14 @@ namespace CraftingDead
 
         private void OnEnable()
         {
-            List<CStorage.SFileInfo> availableWolrds = CSingleton<CCraftingDead>.Instance.storage.GetSavedWorlds();
-            int worldCount = availableWolrds.Count;
+            List<CStorage.SFileInfo> availableWorlds = CSingleton<CCraftingDead>.Instance.storage.GetSavedWorlds();
+            int worldCount = availableWorlds.Count;
 
             TestInfoBlock(worldCount);
 
             // Sorting must come before CreateButton, because a button's list index decides its
             // slot.
-            availableWolrds.Sort(new SFileInfoComparer());
+            availableWorlds.Sort(new SFileInfoComparer());
 
             if (worldCount > 0)
             {
@@ -61,7 +61,7 @@ namespace CraftingDead
 
                 for (int i = 0; i < worldCount; i++)
                 {
-                    CreateButton(availableWolrds[i].name, availableWolrds[i].isSave, i);
+                    CreateButton(availableWorlds[i].name, availableWorlds[i].isSave, i);
                 }
             }
             // activate scrollbar
@@ -135,19 +135,19 @@ namespace CraftingDead
             Destroy(buttons[pStartIndex]);
             // a dopocitame jejich novou pozici
             int N = buttons.Count;
-            GameObject temp;
+            GameObject button;
             // Each later button moves into the slot before it. pStartIndex is the target slot and
             // is incremented at the end of the loop.
             for (int i = pStartIndex + 1; i < N; i++)
             {
-                temp = buttons[i];
+                button = buttons[i];
                 float calculatedX = startPosition.x + (pStartIndex%2 == 0 ? -buttonXPosition : buttonXPosition);
                 float calculatedY = startPosition.y - (pStartIndex / 2) * BUTTON_HEIGHT;
-                temp.transform.localPosition = new Vector3(calculatedX, calculatedY);
+                button.transform.localPosition = new Vector3(calculatedX, calculatedY);
 
                 // Keeps each button's stored index equal to its new list position.
-                temp.GetComponent<CUILoadGameButton>().ButtonIndex--;
-                buttons[pStartIndex] = temp;
+                button.GetComponent<CUILoadGameButton>().ButtonIndex--;
+                buttons[pStartIndex] = button;
                 pStartIndex++;
             }
             // Everything has shifted left by one, so the last list entry is now a duplicate.
@@ -175,10 +175,10 @@ namespace CraftingDead
         // je volana zmenou hodnoty scrollbaru
         public void ScrollBarValueChanged(float pValue)
         {
-            Vector3 temp = containerTransform.anchoredPosition;
+            Vector3 anchoredPosition = containerTransform.anchoredPosition;
             // pValue runs from 0 to 1. For example, 0.5 with containerAnchoredY 240 gives y 120.
-            temp.y = pValue * containerAnchoredY;
-            containerTransform.anchoredPosition = temp;
+            anchoredPosition.y = pValue * containerAnchoredY;
+            containerTransform.anchoredPosition = anchoredPosition;
         }
 
         /// <summary>
