@@ -24,8 +24,7 @@ namespace SolvoTix
 			// Logs the stack trace with the transform as context so the editor can highlight the
 			// object that holds the empty field.
 			if (_obj == null) {
-				var stackTrace = StackTrace ();
-				Debug.LogError (stackTrace, _transform);
+				Debug.LogError (StackTrace (), _transform);
 			}
 		}
 
@@ -33,8 +32,7 @@ namespace SolvoTix
 		{
 			// Only a null array is reported; null elements inside it are not checked.
 			if (_obj == null) {
-				var stackTrace = StackTrace ();
-				Debug.LogError (stackTrace);
+				Debug.LogError (StackTrace ());
 			}
 		}
 
@@ -76,8 +74,7 @@ namespace SolvoTix
 
 		private static string StackTrace ()
 		{
-			var stackTrace = "Null reference in " + StackTraceUtility.ExtractStackTrace ();
-			return stackTrace;
+			return "Null reference in " + StackTraceUtility.ExtractStackTrace ();
 		}
 
 		#endregion

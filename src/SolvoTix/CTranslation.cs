@@ -180,11 +180,9 @@ namespace SolvoTix {
                 return null;
 
             // formatovani textu
-            var txt = GetText(key);
             // The text format and args must match; a placeholder with no matching argument makes
             // string.Format throw.
-            txt = string.Format(txt, args);
-            return txt;
+            return string.Format(GetText(key), args);
         }
         #endregion
 
