@@ -78,7 +78,7 @@ namespace CraftingDead
         public static implicit operator CBitField64(int num)
         {
             // A negative int is sign-extended, so -1 sets all 64 bits.
-            return (CBitField64)(ulong)num;
+            return (ulong)num;
         }
 
         public static implicit operator CBitField64(ulong num)
